@@ -1,0 +1,53 @@
+using System.Resources;
+using Microsoft.Win32;
+using SonarThemeEditor.Properties;
+
+namespace SonarThemeEditor
+{
+    internal class LocalizedString
+    {
+        private static ResourceManager resourceManager;
+
+        /// <summary>
+        /// Reads the install language, falling back to the Fault Reporter key and then to "EN",
+        /// then binds the resource manager. The return value is always 3.
+        /// </summary>
+        internal byte setLanguage()
+        {
+            byte SetLanguage = 3;
+            string loc;
+            //  Determine whether the application is installed with a specific language setting or has been launched from Fault Reporter.
+            RegistryKey LocalizationKey = Registry.LocalMachine.OpenSubKey(@"Software\Caldelia Music Software");
+            RegistryKey FaultReporterKey = Registry.LocalMachine.OpenSubKey(@"Software\Caldelia Music Software\Fault Reporter");
+            //  Retrieve the language value
+            try
+            {
+                // A missing key makes LocalizationKey null; the resulting exception moves on to
+                // the next fallback.
+                loc = (string)LocalizationKey.GetValue("Language");
+            }
+            catch
+            {
+                try
+                {
+                    loc = (string)FaultReporterKey.GetValue("lang");
+                }
+                catch
+                {
+                    loc = "EN";
+                }
+            }
+            resourceManager = Resources.ResourceManager;
+            SetLanguage = 3;
+            return SetLanguage;
+        }
+
+        /// <summary>
+        /// setLanguage must have run first, since it is what assigns resourceManager.
+        /// </summary>
+        internal string GetLocString(string slocString)
+        {
+            return resourceManager.GetString(slocString);
+        }
+    }
+}
