@@ -91,7 +91,7 @@ namespace SonarThemeEditor.Controls.Preferences
             Settings.Default.SonarFolderPath = selectedPath;
         }
 
-        private static bool VerifySonarInstallationFolder(string path)
+        internal static bool VerifySonarInstallationFolder(string path)
         {
             // Short-circuiting means the executable name is written only after the folder and
             // TTSImage.dll checks pass. A null or missing path returns false.

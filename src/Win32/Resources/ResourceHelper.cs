@@ -12,6 +12,7 @@ namespace SonarThemeEditor.Win32.Resources
     {
         private const int ThemeTemplateResourceId = 3986;
         private const string ThemeTemplateResourceType = "THEME_TEMPLATE";
+        internal const int ERROR_ACCESS_DENIED = 5;
 
         #region DLL Imports
 

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SonarThemeEditor.Forms;
+using SonarThemeEditor.Properties;
+using SonarThemeEditor.Win32.Resources;
+
+namespace SonarThemeEditor.Tests
+{
+    /// <summary>
+    /// The stand-in host folder that build.sh builds, the stock DLL and template read from it, and temporary files.
+    /// </summary>
+    internal static class TestHost
+    {
+        internal static readonly string TestFolder = Path.GetDirectoryName(typeof(TestHost).Assembly.Location);
+
+        internal static readonly string Folder = Path.GetFullPath(Path.Combine(TestFolder, "..", "..", "..", "..", "..", "stubs", "host", "out"));
+
+        private static SkinEditorSonarResourceDll s_StockDll;
+
+        /// <summary>
+        /// The stock DLL; the template is read from it again each time, since loading a theme may change it.
+        /// </summary>
+        internal static SkinEditorSonarResourceDll OpenStock()
+        {
+            if (s_StockDll == null)
+            {
+                s_StockDll = new SkinEditorSonarResourceDll(Path.Combine(Folder, "TTSImage.dll"));
+            }
+            SkinTemplate.RootElement = ResourceHelper.LoadThemeTemplate(s_StockDll);
+            return s_StockDll;
+        }
+
+        internal static Skin NewSkin()
+        {
+            return Skin.Load(null, OpenStock(), false);
+        }
+
+        internal static string TempFile(string extension)
+        {
+            return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "." + extension);
+        }
+
+        /// <summary>
+        /// A new theme file: the copy of BlankTheme.dll that Skin.Save makes next to the program.
+        /// </summary>
+        internal static string NewThemeFile()
+        {
+            string fileName = TempFile(Settings.Default.UserExtension);
+            File.Copy(Path.Combine(TestFolder, "BlankTheme.dll"), fileName);
+            return fileName;
+        }
+
+        internal static T Item<T>(Skin skin, uint resourceID) where T : ThemeItem
+        {
+            return ThemeItem.Cast<T>(skin.Items2.Single(i => i.ResourceID == resourceID));
+        }
+
+        /// <summary>
+        /// Starts the editor on the stand-in host folder and waits until its theme is shown.
+        /// </summary>
+        internal static SkinEditorForm StartForm(params string[] args)
+        {
+            Settings.Default.SonarFolderPath = Folder;
+            var form = new SkinEditorForm(args);
+            form.Show();
+            Wait(() => form.Skin != null);
+            return form;
+        }
+
+        internal static void Wait(Func<bool> condition)
+        {
+            var end = DateTime.Now.AddSeconds(20);
+            while (!condition() && (DateTime.Now < end))
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+    }
+}
