@@ -145,6 +145,7 @@ namespace SonarThemeEditor
 
         private string m_FileName;
 
+        [XmlIgnore()]
         public string FileName
         {
             get { return m_FileName; }

@@ -825,15 +825,13 @@ namespace SonarThemeEditor.Forms
                 }
                 return;
             }
-            string fileName = null;
             try
             {
-                fileName = WriteEditFile(ThemeItem.Cast<ImageThemeItem>(item));
-                Process.Start(new ProcessStartInfo(fileName) { UseShellExecute = true });
+                Process.Start(new ProcessStartInfo(WriteEditFile(ThemeItem.Cast<ImageThemeItem>(item))) { UseShellExecute = true });
             }
             catch (Exception ex)
             {
-                ShowMessage(string.Format(GetLocString("EditImageErrorMessage"), fileName, ex.Message), MessageBoxIcon.Error);
+                ShowMessage(string.Format(GetLocString("EditImageErrorMessage"), ex.Message), MessageBoxIcon.Error);
             }
         }
 

@@ -93,18 +93,6 @@ namespace SonarThemeEditor.Properties {
             }
         }
 
-        internal static string EditImageErrorMessage {
-            get {
-                return ResourceManager.GetString("EditImageErrorMessage", resourceCulture);
-            }
-        }
-
-        internal static string ExportErrorMessage {
-            get {
-                return ResourceManager.GetString("ExportErrorMessage", resourceCulture);
-            }
-        }
-
         internal static System.Drawing.Bitmap ExportImage_16 {
             get {
                 object obj = ResourceManager.GetObject("ExportImage_16", resourceCulture);
@@ -154,36 +142,6 @@ namespace SonarThemeEditor.Properties {
             }
         }
 
-        internal static string FilterAppliedText {
-            get {
-                return ResourceManager.GetString("FilterAppliedText", resourceCulture);
-            }
-        }
-
-        internal static string FindColorInvalidMessage {
-            get {
-                return ResourceManager.GetString("FindColorInvalidMessage", resourceCulture);
-            }
-        }
-
-        internal static string FindColorPrompt {
-            get {
-                return ResourceManager.GetString("FindColorPrompt", resourceCulture);
-            }
-        }
-
-        internal static string FindColorStatus {
-            get {
-                return ResourceManager.GetString("FindColorStatus", resourceCulture);
-            }
-        }
-
-        internal static string FolderNotValidMessage {
-            get {
-                return ResourceManager.GetString("FolderNotValidMessage", resourceCulture);
-            }
-        }
-
         internal static System.Drawing.Bitmap historyitem_16x16 {
             get {
                 object obj = ResourceManager.GetObject("historyitem_16x16", resourceCulture);
@@ -195,30 +153,6 @@ namespace SonarThemeEditor.Properties {
             get {
                 object obj = ResourceManager.GetObject("historyitem_32x32", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-
-        internal static string ImageFileFilter {
-            get {
-                return ResourceManager.GetString("ImageFileFilter", resourceCulture);
-            }
-        }
-
-        internal static string ImageSizeMessage {
-            get {
-                return ResourceManager.GetString("ImageSizeMessage", resourceCulture);
-            }
-        }
-
-        internal static string ImportErrorMessage {
-            get {
-                return ResourceManager.GetString("ImportErrorMessage", resourceCulture);
-            }
-        }
-
-        internal static string ImportFileFilter {
-            get {
-                return ResourceManager.GetString("ImportFileFilter", resourceCulture);
             }
         }
 
@@ -313,18 +247,6 @@ namespace SonarThemeEditor.Properties {
             }
         }
 
-        internal static string NoChangesMessage {
-            get {
-                return ResourceManager.GetString("NoChangesMessage", resourceCulture);
-            }
-        }
-
-        internal static string OpenErrorMessage {
-            get {
-                return ResourceManager.GetString("OpenErrorMessage", resourceCulture);
-            }
-        }
-
         internal static System.Drawing.Bitmap OpenSkin_321 {
             get {
                 object obj = ResourceManager.GetObject("OpenSkin_321", resourceCulture);
@@ -336,12 +258,6 @@ namespace SonarThemeEditor.Properties {
             get {
                 object obj = ResourceManager.GetObject("PasteHS", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-
-        internal static string PasteInvalidMessage {
-            get {
-                return ResourceManager.GetString("PasteInvalidMessage", resourceCulture);
             }
         }
 
@@ -359,22 +275,10 @@ namespace SonarThemeEditor.Properties {
             }
         }
 
-        internal static string PngFileFilter {
-            get {
-                return ResourceManager.GetString("PngFileFilter", resourceCulture);
-            }
-        }
-
         internal static System.Drawing.Bitmap Preferences_32 {
             get {
                 object obj = ResourceManager.GetObject("Preferences_32", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-
-        internal static string PreferencesTitle {
-            get {
-                return ResourceManager.GetString("PreferencesTitle", resourceCulture);
             }
         }
 
@@ -385,40 +289,10 @@ namespace SonarThemeEditor.Properties {
             }
         }
 
-        internal static string RestoreConfirmMessage {
-            get {
-                return ResourceManager.GetString("RestoreConfirmMessage", resourceCulture);
-            }
-        }
-
-        internal static string RevertConfirmMessage {
-            get {
-                return ResourceManager.GetString("RevertConfirmMessage", resourceCulture);
-            }
-        }
-
-        internal static string RevertNotSavedMessage {
-            get {
-                return ResourceManager.GetString("RevertNotSavedMessage", resourceCulture);
-            }
-        }
-
         internal static System.Drawing.Bitmap SaveAs_16 {
             get {
                 object obj = ResourceManager.GetObject("SaveAs_16", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-
-        internal static string SaveChangesMessage {
-            get {
-                return ResourceManager.GetString("SaveChangesMessage", resourceCulture);
-            }
-        }
-
-        internal static string SaveErrorMessage {
-            get {
-                return ResourceManager.GetString("SaveErrorMessage", resourceCulture);
             }
         }
 
@@ -449,24 +323,6 @@ namespace SonarThemeEditor.Properties {
             }
         }
 
-        internal static string ThemeFileFilter {
-            get {
-                return ResourceManager.GetString("ThemeFileFilter", resourceCulture);
-            }
-        }
-
-        internal static string ThemeModifiedText {
-            get {
-                return ResourceManager.GetString("ThemeModifiedText", resourceCulture);
-            }
-        }
-
-        internal static string ThemePropertiesTitle {
-            get {
-                return ResourceManager.GetString("ThemePropertiesTitle", resourceCulture);
-            }
-        }
-
         internal static System.Drawing.Bitmap Tiles {
             get {
                 object obj = ResourceManager.GetObject("Tiles", resourceCulture);
@@ -480,22 +336,10 @@ namespace SonarThemeEditor.Properties {
             }
         }
 
-        internal static string VersionText {
-            get {
-                return ResourceManager.GetString("VersionText", resourceCulture);
-            }
-        }
-
         internal static System.Drawing.Bitmap X1Plus_32 {
             get {
                 object obj = ResourceManager.GetObject("X1Plus_32", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-
-        internal static string XmlFileFilter {
-            get {
-                return ResourceManager.GetString("XmlFileFilter", resourceCulture);
             }
         }
     }

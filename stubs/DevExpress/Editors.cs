@@ -17,12 +17,7 @@ namespace DevExpress.XtraEditors.Controls
     {
         Default,
         NoBorder,
-        Simple,
-        Flat,
-        HotFlat,
-        UltraFlat,
-        Style3D,
-        Office2003
+        Simple
     }
 
     public enum ButtonPredefines

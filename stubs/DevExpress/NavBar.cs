@@ -164,7 +164,7 @@ namespace DevExpress.XtraNavBar
             }
             else
             {
-                Width = OptionsNavPane.ExpandedWidth > 0 ? OptionsNavPane.ExpandedWidth : Math.Max(m_lastExpandedWidth, 150);
+                Width = OptionsNavPane.ExpandedWidth > 0 ? OptionsNavPane.ExpandedWidth : m_lastExpandedWidth;
             }
 
             PerformLayout();

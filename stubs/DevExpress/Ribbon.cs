@@ -275,6 +275,7 @@ namespace DevExpress.XtraBars.Ribbon
                 }
 
                 m_bottomPane.BackColor = UserLookAndFeel.Default.ControlColor;
+                m_bottomPane.ForeColor = UserLookAndFeel.Default.ForeColor;
                 items.Add(new ToolStripSeparator());
                 items.Add(m_bottomPane);
             }

@@ -1,10 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SonarThemeEditor.Forms;
 using SonarThemeEditor.Properties;
 using SonarThemeEditor.Win32.Resources;
+
+// The tests share one user interface thread's state (the settings, the template), so they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SonarThemeEditor.Tests
 {
@@ -63,10 +67,25 @@ namespace SonarThemeEditor.Tests
         internal static SkinEditorForm StartForm(params string[] args)
         {
             Settings.Default.SonarFolderPath = Folder;
+            // The form's awaits resume on this thread while Wait pumps its messages.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var form = new SkinEditorForm(args);
             form.Show();
             Wait(() => form.Skin != null);
             return form;
+        }
+
+        /// <summary>
+        /// Calls one of the form's event handlers, as its control would.
+        /// </summary>
+        internal static void Raise(object form, string handler, EventArgs args = null)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, args });
+        }
+
+        internal static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         internal static void Wait(Func<bool> condition)
