@@ -141,6 +141,7 @@ namespace SonarThemeEditor.Forms
         private const string SonarResourceDllFileName = "TTSImage.dll";
         private const string LightSkinName = "Office 2016 Colorful";
         private const string DarkSkinName = "Office 2016 Black";
+        private const string PngClipboardFormat = "PNG";
 
         // Indexes of the tree's state images in imageCollection1.
         private const int SkinImageIndex = 0;
@@ -937,7 +938,14 @@ namespace SonarThemeEditor.Forms
             }
             else if (FocusedItem != null)
             {
-                Clipboard.SetImage(ThemeItem.Cast<ImageThemeItem>(FocusedItem).Resource);
+                // A PNG copy keeps the alpha channel, which the standard bitmap format drops.
+                Image image = ThemeItem.Cast<ImageThemeItem>(FocusedItem).Resource;
+                var data = new DataObject();
+                data.SetImage(image);
+                var png = new MemoryStream();
+                image.Save(png, ImageFormat.Png);
+                data.SetData(PngClipboardFormat, false, png);
+                Clipboard.SetDataObject(data, true);
             }
         }
 
@@ -945,7 +953,8 @@ namespace SonarThemeEditor.Forms
         {
             // RGBA text goes to the selected colours, an image of the stock size to the selected images.
             Color color = Clipboard.ContainsText() ? Clipboard.GetText().Trim().RGBAStringToColor() : Color.Empty;
-            Image image = Clipboard.ContainsImage() ? Clipboard.GetImage() : null;
+            Image image = (Clipboard.GetData(PngClipboardFormat) is MemoryStream png) ? Image.FromStream(png) :
+                Clipboard.ContainsImage() ? Clipboard.GetImage() : null;
             bool pasted = false;
             foreach (var item in GetSelectedItems())
             {

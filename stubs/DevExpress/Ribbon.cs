@@ -802,10 +802,12 @@ namespace DevExpress.XtraBars.Ribbon
 
         public RibbonStatusBar StatusBar { get; set; }
 
-        // Item shortcuts work anywhere in the form, for items that are enabled and shown.
+        // Item shortcuts work anywhere in the form, for items that are enabled and shown; a focused text box
+        // keeps its own editing keys (copy, cut, paste, select all, undo).
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            var item = Ribbon?.Items.FirstOrDefault(i => i.ItemShortcut != null && i.ItemShortcut.Key == keyData && i.Enabled && i.IsShown);
+            bool editingKey = (keyData & Keys.Modifiers) == Keys.Control && "ACVXZ".IndexOf((char)(keyData & Keys.KeyCode)) >= 0;
+            var item = editingKey && FromHandle(msg.HWnd) is TextBoxBase ? null : Ribbon?.Items.FirstOrDefault(i => i.ItemShortcut != null && i.ItemShortcut.Key == keyData && i.Enabled && i.IsShown);
             if (item != null)
             {
                 item.PerformClick();

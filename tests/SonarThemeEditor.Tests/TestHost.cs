@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using SonarThemeEditor.Forms;
 using SonarThemeEditor.Properties;
@@ -67,8 +68,8 @@ namespace SonarThemeEditor.Tests
         internal static SkinEditorForm StartForm(params string[] args)
         {
             Settings.Default.SonarFolderPath = Folder;
-            // The form's awaits resume on this thread while Wait pumps its messages.
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // The form's awaits resume on this thread while Wait runs them.
+            SynchronizationContext.SetSynchronizationContext(s_Context);
             var form = new SkinEditorForm(args);
             form.Show();
             Wait(() => form.Skin != null);
@@ -88,13 +89,33 @@ namespace SonarThemeEditor.Tests
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
+        private static readonly QueueContext s_Context = new QueueContext();
+
+        /// <summary>
+        /// Keeps posted continuations for Wait, since Mono's marshaling to a form's thread does not outlive the
+        /// first form a test thread disposes.
+        /// </summary>
+        private sealed class QueueContext : SynchronizationContext
+        {
+            internal readonly System.Collections.Concurrent.ConcurrentQueue<Action> Posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                Posted.Enqueue(() => d(state));
+            }
+        }
+
         internal static void Wait(Func<bool> condition)
         {
             var end = DateTime.Now.AddSeconds(20);
             while (!condition() && (DateTime.Now < end))
             {
                 Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
+                while (s_Context.Posted.TryDequeue(out Action posted))
+                {
+                    posted();
+                }
+                Thread.Sleep(10);
             }
         }
     }
