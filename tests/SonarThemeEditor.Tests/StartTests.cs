@@ -13,7 +13,7 @@ namespace SonarThemeEditor.Tests
         [Fact]
         public void StartShowsTheTemplateCategoriesAndItems()
         {
-            using (var form = TestHost.StartForm())
+            TestHost.WithForm(form =>
             {
                 var tree = (DevExpress.XtraTreeList.TreeList)form.Controls.Find("skinTreeList", true).Single();
                 var root = tree.Nodes[0];
@@ -22,7 +22,7 @@ namespace SonarThemeEditor.Tests
                 var grid = (DevExpress.XtraGrid.GridControl)form.Controls.Find("itemsGridControl", true).Single();
                 Assert.Equal(10, ((DevExpress.XtraGrid.Views.WinExplorer.WinExplorerView)grid.MainView).RowCount);
                 Assert.Contains("27.13.0.100", form.Controls.OfType<DevExpress.XtraBars.Ribbon.RibbonStatusBar>().Single().ItemLinks.Select(l => l.Item.Caption).Aggregate((a, b) => a + b));
-            }
+            });
         }
 
         [Fact]

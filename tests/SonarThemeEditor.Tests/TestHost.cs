@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Collections.Concurrent;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using SonarThemeEditor.Forms;
@@ -63,18 +65,63 @@ namespace SonarThemeEditor.Tests
         }
 
         /// <summary>
-        /// Starts the editor on the stand-in host folder and waits until its theme is shown.
+        /// Starts the editor on the stand-in host folder, waits until its theme is shown and runs the test on it.
         /// </summary>
-        internal static SkinEditorForm StartForm(params string[] args)
+        internal static void WithForm(Action<SkinEditorForm> test, params string[] args)
         {
-            Settings.Default.SonarFolderPath = Folder;
-            // The form's awaits resume on this thread while Wait runs them.
-            SynchronizationContext.SetSynchronizationContext(s_Context);
-            var form = new SkinEditorForm(args);
-            form.Show();
-            Wait(() => form.Skin != null);
-            return form;
+            OnUiThread(() =>
+            {
+                Settings.Default.SonarFolderPath = Folder;
+                using (var form = new SkinEditorForm(args))
+                {
+                    form.Show();
+                    Wait(() => form.Skin != null);
+                    test(form);
+                }
+            });
         }
+
+        private static readonly BlockingCollection<Action> s_UiWork = new BlockingCollection<Action>();
+
+        /// <summary>
+        /// Every form lives on one thread, since Mono hands the continuations of a form's awaits to the thread that
+        /// first used Windows Forms.
+        /// </summary>
+        private static void OnUiThread(Action action)
+        {
+            if (s_UiThread == null)
+            {
+                s_UiThread = new Thread(() =>
+                {
+                    foreach (Action work in s_UiWork.GetConsumingEnumerable())
+                    {
+                        work();
+                    }
+                }) { IsBackground = true };
+                s_UiThread.SetApartmentState(ApartmentState.STA);
+                s_UiThread.Start();
+            }
+            ExceptionDispatchInfo error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                s_UiWork.Add(() =>
+                {
+                    try
+                    {
+                        action();
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ExceptionDispatchInfo.Capture(ex);
+                    }
+                    done.Set();
+                });
+                done.Wait();
+            }
+            error?.Throw();
+        }
+
+        private static Thread s_UiThread;
 
         /// <summary>
         /// Calls one of the form's event handlers, as its control would.
@@ -89,32 +136,12 @@ namespace SonarThemeEditor.Tests
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
-        private static readonly QueueContext s_Context = new QueueContext();
-
-        /// <summary>
-        /// Keeps posted continuations for Wait, since Mono's marshaling to a form's thread does not outlive the
-        /// first form a test thread disposes.
-        /// </summary>
-        private sealed class QueueContext : SynchronizationContext
-        {
-            internal readonly System.Collections.Concurrent.ConcurrentQueue<Action> Posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                Posted.Enqueue(() => d(state));
-            }
-        }
-
         internal static void Wait(Func<bool> condition)
         {
             var end = DateTime.Now.AddSeconds(20);
             while (!condition() && (DateTime.Now < end))
             {
                 Application.DoEvents();
-                while (s_Context.Posted.TryDequeue(out Action posted))
-                {
-                    posted();
-                }
                 Thread.Sleep(10);
             }
         }

@@ -26,7 +26,7 @@ namespace SonarThemeEditor.Tests
         public void SavedThemeReopensWithItsItemsAndProperties()
         {
             string fileName = TestHost.NewThemeFile();
-            using (var form = TestHost.StartForm())
+            TestHost.WithForm(form =>
             {
                 form.Skin.Description = "Quiet";
                 form.Skin.Author = "Tester";
@@ -35,8 +35,8 @@ namespace SonarThemeEditor.Tests
                 Assert.EndsWith("* - " + System.Windows.Forms.Application.ProductName, form.Text);
                 form.SaveSkin(fileName);
                 Assert.DoesNotContain("*", form.Text);
-            }
-            using (var form = TestHost.StartForm(fileName))
+            });
+            TestHost.WithForm(form =>
             {
                 Assert.Equal(fileName, form.Skin.FileName);
                 Assert.Equal("Quiet", form.Skin.Description);
@@ -45,7 +45,7 @@ namespace SonarThemeEditor.Tests
                 Assert.True(TestHost.Item<PngImageThemeItem>(form.Skin, 1102).IsThemed);
                 Assert.Equal(2, form.Skin.Items2.Count(i => i.IsThemed));
                 Assert.False(form.Skin.IsDirty);
-            }
+            }, fileName);
         }
 
         [Fact]
@@ -83,7 +83,7 @@ namespace SonarThemeEditor.Tests
         public void RevertReloadsTheFileDroppingChanges()
         {
             string fileName = SaveThemedSkin();
-            using (var form = TestHost.StartForm(fileName))
+            TestHost.WithForm(form =>
             {
                 TestHost.Item<PngImageThemeItem>(form.Skin, 1101).RemoveTheme();
                 Assert.True(form.Skin.IsDirty);
@@ -91,7 +91,7 @@ namespace SonarThemeEditor.Tests
                 TestHost.Wait(() => reload.IsCompleted);
                 Assert.False(form.Skin.IsDirty);
                 Assert.True(TestHost.Item<PngImageThemeItem>(form.Skin, 1101).IsThemed);
-            }
+            }, fileName);
         }
 
         [Fact]
