@@ -1,12 +1,11 @@
 // Stand-in for the DevExpress XtraBars items, links and popup menus, written on Windows Forms.
 using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
+using DevExpress.Utils;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors.Controls;
 
@@ -15,23 +14,19 @@ namespace DevExpress.XtraBars
     public enum BarItemVisibility
     {
         Always,
-        Never,
-        OnlyInRuntime,
-        OnlyInCustomizing
+        Never
     }
 
     public enum BarButtonStyle
     {
         Default,
         Check,
-        DropDown,
-        CheckDropDown
+        DropDown
     }
 
     public enum BarItemLinkAlignment
     {
         Default,
-        Left,
         Right
     }
 
@@ -47,108 +42,28 @@ namespace DevExpress.XtraBars
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, BarItemLink link)
-        {
-            Item = item;
-            Link = link;
-        }
+        public BarItem Item { get; internal set; }
 
-        public BarItem Item { get; }
-
-        public BarItemLink Link { get; }
+        public BarItemLink Link { get; internal set; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
-    // Tells the ribbons and status bars that something they show changed. The sender is a bar or gallery
-    // item when one of its shown properties changed; any other sender means the structure changed.
-    internal static class Notifier
-    {
-        internal static event EventHandler Changed;
-
-        internal static void Set<T>(object sender, ref T field, T value)
-        {
-            if (!Equals(field, value))
-            {
-                field = value;
-                Changed?.Invoke(sender, EventArgs.Empty);
-            }
-        }
-
-        internal static void Raise(object sender)
-        {
-            Changed?.Invoke(sender, EventArgs.Empty);
-        }
-    }
-
-    public class NotifyingCollection<T> : Collection<T>
-    {
-        private readonly Action<T> m_added;
-
-        public NotifyingCollection(Action<T> added = null)
-        {
-            m_added = added;
-        }
-
-        public void AddRange(IEnumerable<T> items)
-        {
-            foreach (var item in items)
-            {
-                Add(item);
-            }
-        }
-
-        protected override void InsertItem(int index, T item)
-        {
-            base.InsertItem(index, item);
-            m_added?.Invoke(item);
-            Notifier.Raise(this);
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            Notifier.Raise(this);
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            Notifier.Raise(this);
-        }
-    }
-
     public class BarItemLink
     {
-        internal BarItemLink(BarItem item, bool beginGroup)
-        {
-            Item = item;
-            BeginGroup = beginGroup;
-        }
+        public BarItem Item { get; internal set; }
 
-        public BarItem Item { get; }
-
-        public bool BeginGroup { get; }
+        public bool BeginGroup { get; internal set; }
     }
 
-    public class BarItemLinkCollection : NotifyingCollection<BarItemLink>
+    public class BarItemLinkCollection : ItemCollection<BarItemLink>
     {
-        public BarItemLink Add(BarItem item)
+        // Key tips and button groups are not shown.
+        public BarItemLink Add(BarItem item, bool beginGroup = false, string keyTip = null, string dropDownKeyTip = null, bool buttonGroup = false)
         {
-            return Add(item, false);
-        }
-
-        public BarItemLink Add(BarItem item, bool beginGroup)
-        {
-            var link = new BarItemLink(item, beginGroup);
+            var link = new BarItemLink { Item = item, BeginGroup = beginGroup };
             Add(link);
             return link;
-        }
-
-        // Key tips and button groups are not shown, so only the group start is kept.
-        public BarItemLink Add(BarItem item, bool beginGroup, string keyTip, string dropDownKeyTip, bool buttonGroup)
-        {
-            return Add(item, beginGroup);
         }
     }
 
@@ -157,44 +72,30 @@ namespace DevExpress.XtraBars
         private string m_caption;
         private bool m_enabled = true;
         private BarItemVisibility m_visibility;
-        private Image m_glyph;
-        private Image m_largeGlyph;
 
         public event ItemClickEventHandler ItemClick;
 
         public string Caption
         {
             get => m_caption;
-            set => Notifier.Set(this, ref m_caption, value);
+            set => Set(ref m_caption, value);
         }
 
         public bool Enabled
         {
             get => m_enabled;
-            set => Notifier.Set(this, ref m_enabled, value);
+            set => Set(ref m_enabled, value);
         }
 
         public BarItemVisibility Visibility
         {
             get => m_visibility;
-            set => Notifier.Set(this, ref m_visibility, value);
+            set => Set(ref m_visibility, value);
         }
 
-        public Image Glyph
-        {
-            get => m_glyph;
-            set => Notifier.Set(this, ref m_glyph, value);
-        }
+        public Image Glyph { get; set; }
 
-        public Image LargeGlyph
-        {
-            get => m_largeGlyph;
-            set => Notifier.Set(this, ref m_largeGlyph, value);
-        }
-
-        public string Hint { get; set; }
-
-        public object Tag { get; set; }
+        public Image LargeGlyph { get; set; }
 
         public int Id { get; set; }
 
@@ -206,18 +107,21 @@ namespace DevExpress.XtraBars
 
         public RibbonItemStyles RibbonStyle { get; set; }
 
-        public RibbonControl Ribbon { get; internal set; }
+        // Set when the initialization of the ribbon whose Items hold the item ends.
+        internal RibbonControl Ribbon { get; set; }
 
-        internal bool IsShown => m_visibility == BarItemVisibility.Always || m_visibility == BarItemVisibility.OnlyInRuntime;
-
-        public void PerformClick()
-        {
-            OnClick(null);
-        }
+        internal bool IsShown => m_visibility == BarItemVisibility.Always;
 
         internal virtual void OnClick(BarItemLink link)
         {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, link));
+            ItemClick?.Invoke(this, new ItemClickEventArgs { Item = this, Link = link });
+        }
+
+        protected void Set<T>(ref T field, T value)
+        {
+            field = value;
+            Ribbon?.Invalidate();
+            Ribbon?.StatusBar?.Invalidate();
         }
     }
 
@@ -242,9 +146,7 @@ namespace DevExpress.XtraBars
                     return;
                 }
 
-                m_down = value;
-
-                // Pressing an item of a group releases the other items of the same group.
+                Set(ref m_down, value);
                 if (value && GroupIndex != 0 && Ribbon != null)
                 {
                     foreach (var other in Ribbon.Items.OfType<BarBaseButtonItem>().Where(i => i != this && i.GroupIndex == GroupIndex))
@@ -253,17 +155,14 @@ namespace DevExpress.XtraBars
                     }
                 }
 
-                m_downChanged?.Invoke(this, new ItemClickEventArgs(this, null));
-                Notifier.Raise(this);
+                m_downChanged?.Invoke(this, new ItemClickEventArgs { Item = this });
             }
         }
-
-        internal virtual bool IsCheckable => ButtonStyle == BarButtonStyle.Check || ButtonStyle == BarButtonStyle.CheckDropDown;
 
         internal override void OnClick(BarItemLink link)
         {
             // The pressed item of a group stays down unless AllowAllUp lets all items be up.
-            if (IsCheckable && (!Down || AllowAllUp || GroupIndex == 0))
+            if ((this is BarCheckItem || ButtonStyle == BarButtonStyle.Check) && (!Down || AllowAllUp || GroupIndex == 0))
             {
                 Down = !Down;
             }
@@ -290,8 +189,6 @@ namespace DevExpress.XtraBars
             get => Down;
             set => Down = value;
         }
-
-        internal override bool IsCheckable => true;
     }
 
     public class BarStaticItem : BarItem
@@ -299,9 +196,10 @@ namespace DevExpress.XtraBars
         public StringAlignment TextAlignment { get; set; }
     }
 
+    // The menu is built when shown, so it always follows the current state of its items.
     public class PopupMenu : Component, ISupportInitialize
     {
-        private ContextMenuStrip m_menu;
+        private readonly ContextMenuStrip m_menu = new ContextMenuStrip();
 
         public PopupMenu(IContainer container)
         {
@@ -316,34 +214,17 @@ namespace DevExpress.XtraBars
 
         public bool IsLoading { get; private set; }
 
-        // The menu is built when shown, so it always follows the current state of its items.
         public void ShowPopup(Point screenPoint)
         {
-            if (m_menu == null)
-            {
-                m_menu = new ContextMenuStrip();
-            }
-
             m_menu.Items.Clear();
             m_menu.BackColor = UserLookAndFeel.Default.ControlColor;
             AddItems(m_menu.Items);
             m_menu.Show(screenPoint);
         }
 
-        public void HidePopup()
-        {
-            m_menu?.Close();
-        }
+        public void BeginInit() => IsLoading = true;
 
-        public void BeginInit()
-        {
-            IsLoading = true;
-        }
-
-        public void EndInit()
-        {
-            IsLoading = false;
-        }
+        public void EndInit() => IsLoading = false;
 
         internal virtual void AddItems(ToolStripItemCollection items)
         {
@@ -359,8 +240,7 @@ namespace DevExpress.XtraBars
                 {
                     Enabled = item.Enabled,
                     ForeColor = item.Enabled ? UserLookAndFeel.Default.ForeColor : Color.Gray,
-                    Checked = (item as BarBaseButtonItem)?.Down == true,
-                    ToolTipText = item.Hint
+                    Checked = (item as BarBaseButtonItem)?.Down == true
                 };
 
                 // A drop-down button shows its own menu as a submenu.
@@ -373,7 +253,7 @@ namespace DevExpress.XtraBars
         {
             if (disposing)
             {
-                m_menu?.Dispose();
+                m_menu.Dispose();
             }
 
             base.Dispose(disposing);
@@ -386,6 +266,7 @@ namespace DevExpress.XtraBars
         {
             container.Add(this);
             base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            UserLookAndFeel.Default.Follow(this, true);
         }
 
         public new BorderStyles BorderStyle
@@ -396,16 +277,8 @@ namespace DevExpress.XtraBars
 
         public RibbonControl Ribbon { get; set; }
 
-        public bool IsLoading { get; private set; }
+        public void BeginInit() => SuspendLayout();
 
-        public void BeginInit()
-        {
-            IsLoading = true;
-        }
-
-        public void EndInit()
-        {
-            IsLoading = false;
-        }
+        public void EndInit() => ResumeLayout();
     }
 }

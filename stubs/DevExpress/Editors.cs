@@ -2,7 +2,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -16,99 +16,45 @@ namespace DevExpress.XtraEditors.Controls
     public enum BorderStyles
     {
         Default,
-        NoBorder,
-        Simple
+        NoBorder
     }
 
     public enum ButtonPredefines
     {
-        Glyph,
-        Close,
-        Right,
-        Left,
-        Up,
-        Down,
-        Ellipsis,
-        Combo,
-        SpinUp,
-        SpinDown,
-        SpinRight,
-        SpinLeft,
-        OK,
-        Delete,
-        Minus,
-        Plus,
-        Undo,
-        Redo,
         Search,
         Clear
     }
 
     public enum ProgressViewStyle
     {
-        Broken,
         Solid
     }
 
     public enum PictureSizeMode
     {
-        Clip,
-        Stretch,
-        Zoom,
         Squeeze
     }
 
     public class EditorButton
     {
-        public EditorButton(ButtonPredefines kind)
-        {
-            Kind = kind;
-        }
-
-        // The designer's image location, shortcut, appearances and super tip do not change how the stand-in draws.
+        // Only the kind and the image change how the stand-in shows a button.
         public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,
             ImageLocation imageLocation, Image image, KeyShortcut shortcut, AppearanceObject appearance,
             AppearanceObject appearanceHovered, AppearanceObject appearancePressed, AppearanceObject appearanceDisabled,
             string toolTip, object tag, SuperToolTip superTip, bool enableImageTransparency)
         {
             Kind = kind;
-            Caption = caption;
-            Width = width;
-            Enabled = enabled;
-            Visible = visible;
-            IsLeft = isLeft;
             Image = image;
-            ToolTip = toolTip;
-            Tag = tag;
         }
 
-        public ButtonPredefines Kind { get; set; }
+        public ButtonPredefines Kind { get; }
 
-        public string Caption { get; set; }
-
-        public int Width { get; set; } = -1;
-
-        public bool Enabled { get; set; } = true;
-
-        public bool Visible { get; set; } = true;
-
-        public bool IsLeft { get; set; }
-
-        public Image Image { get; set; }
-
-        public string ToolTip { get; set; }
-
-        public object Tag { get; set; }
+        public Image Image { get; }
     }
 
     public class ButtonPressedEventArgs : EventArgs
     {
-        public ButtonPressedEventArgs(EditorButton button)
-        {
-            Button = button;
-        }
-
-        public EditorButton Button { get; }
+        public EditorButton Button { get; internal set; }
     }
 
     public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
@@ -118,7 +64,6 @@ namespace DevExpress.XtraEditors.Repository
 {
     public enum ScrollThumbStyle
     {
-        Rectangle,
         ArrowDownRight
     }
 
@@ -128,21 +73,15 @@ namespace DevExpress.XtraEditors.Repository
 
         public BorderStyles BorderStyle { get; set; }
 
-        public bool AllowFocused { get; set; } = true;
+        public bool AllowFocused { get; set; }
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
         public bool IsLoading { get; private set; }
 
-        public void BeginInit()
-        {
-            IsLoading = true;
-        }
+        public void BeginInit() => IsLoading = true;
 
-        public void EndInit()
-        {
-            IsLoading = false;
-        }
+        public void EndInit() => IsLoading = false;
     }
 
     public class RepositoryItemZoomTrackBar : RepositoryItem
@@ -162,7 +101,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemProgressBar : RepositoryItem
     {
-        public bool PercentView { get; set; } = true;
+        public bool PercentView { get; set; }
     }
 
     public class RepositoryItemMarqueeProgressBar : RepositoryItem
@@ -183,7 +122,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public string NullText { get; set; }
 
-        public bool ShowMenu { get; set; } = true;
+        public bool ShowMenu { get; set; }
 
         public PictureSizeMode SizeMode { get; set; }
     }
@@ -191,56 +130,31 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors.Container
 {
-    // The scrolling, double-buffered base of the painted grid and tree: palette colours, mouse wheel and tooltips.
+    // The scrolling base of the painted grid and tree: skin colours, mouse wheel and tooltips.
     public class EditorContainer : ScrollableControl, ISupportInitialize
     {
-        private ToolTipController m_toolTipController;
-
         public EditorContainer()
         {
-            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint
-                | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
+            DoubleBuffered = true;
+            ResizeRedraw = true;
             AutoScroll = true;
-            TabStop = true;
-            BackColor = UserLookAndFeel.Default.BackColor;
-            UserLookAndFeel.Default.StyleChanged += LookAndFeel_StyleChanged;
+            UserLookAndFeel.Default.Follow(this);
         }
 
         public IDXMenuManager MenuManager { get; set; }
 
         public bool IsLoading { get; private set; }
 
-        public ToolTipController ToolTipController
-        {
-            get => m_toolTipController;
-            set
-            {
-                m_toolTipController = value;
-                value?.Attach(this);
-            }
-        }
-
-        public void BeginInit()
-        {
-            IsLoading = true;
-        }
+        public void BeginInit() => IsLoading = true;
 
         public void EndInit()
         {
             IsLoading = false;
+            ToolTipController.DefaultController?.Attach(this);
             OnEndInit();
         }
 
-        protected virtual void OnEndInit()
-        {
-            Invalidate();
-        }
-
-        protected override void OnHandleCreated(EventArgs e)
-        {
-            base.OnHandleCreated(e);
-            (m_toolTipController ?? ToolTipController.DefaultController)?.Attach(this);
-        }
+        protected virtual void OnEndInit() => Invalidate();
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
@@ -251,19 +165,7 @@ namespace DevExpress.XtraEditors.Container
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
-            AutoScrollPosition = new Point(-AutoScrollPosition.X, Math.Max(0, -AutoScrollPosition.Y - e.Delta / 120 * 3 * (Font.Height + 6)));
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            UserLookAndFeel.Default.StyleChanged -= LookAndFeel_StyleChanged;
-            base.Dispose(disposing);
-        }
-
-        private void LookAndFeel_StyleChanged(object sender, EventArgs e)
-        {
-            BackColor = UserLookAndFeel.Default.BackColor;
-            Invalidate();
+            AutoScrollPosition = new Point(0, Math.Max(0, -AutoScrollPosition.Y - e.Delta / 40 * (Font.Height + 6)));
         }
     }
 }
@@ -272,10 +174,7 @@ namespace DevExpress.XtraEditors
 {
     public enum ImageLocation
     {
-        Default,
-        MiddleCenter,
-        MiddleLeft,
-        MiddleRight
+        MiddleCenter
     }
 
     public enum SplitFixedPanel
@@ -288,32 +187,37 @@ namespace DevExpress.XtraEditors
     public static class XtraMessageBox
     {
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
-        {
-            return MessageBox.Show(owner, text, caption, buttons, icon);
-        }
-
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
-        {
-            return MessageBox.Show(text, caption, buttons, icon);
-        }
+            => MessageBox.Show(owner, text, caption, buttons, icon);
     }
 
     public static class XtraDialog
     {
+        // A modal dialog with the content over a row of buttons; the buttons' names give their results, e.g. OKCancel
+        // gives OK (the accept button) and Cancel (the cancel button).
         public static DialogResult Show(IWin32Window owner, Control content, string caption, MessageBoxButtons buttons)
         {
-            var results = buttons == MessageBoxButtons.OKCancel ? new[] { DialogResult.OK, DialogResult.Cancel }
-                : buttons == MessageBoxButtons.YesNo ? new[] { DialogResult.Yes, DialogResult.No }
-                : buttons == MessageBoxButtons.YesNoCancel ? new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel }
-                : new[] { DialogResult.OK };
-            using (var form = new DialogForm(caption, new Size(Math.Max(content.Width, 240) + 16, content.Height + 56), results))
+            using (var form = new Form { Text = caption, ClientSize = new Size(Math.Max(content.Width, 240) + 16, content.Height + 56), ShowInTaskbar = false,
+                FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })
             {
+                var body = new Panel { Dock = DockStyle.Fill, Padding = new Padding(8) };
+                var row = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40, Padding = new Padding(4) };
+                foreach (Match name in Regex.Matches(buttons.ToString(), "OK|[A-Z][a-z]+"))
+                {
+                    var button = new Button { Text = name.Value, DialogResult = (DialogResult)Enum.Parse(typeof(DialogResult), name.Value) };
+                    row.Controls.Add(button);
+                    row.Controls.SetChildIndex(button, 0);
+                    form.AcceptButton = form.AcceptButton ?? button;
+                    form.CancelButton = button;
+                }
+
                 content.Dock = DockStyle.Fill;
-                form.Body.Controls.Add(content);
+                body.Controls.Add(content);
+                form.Controls.Add(body);
+                form.Controls.Add(row);
                 var result = form.ShowDialog(owner);
 
                 // The caller owns the content, so it leaves the form before the form is disposed.
-                form.Body.Controls.Remove(content);
+                body.Controls.Remove(content);
                 return result;
             }
         }
@@ -323,48 +227,14 @@ namespace DevExpress.XtraEditors
     {
         public static string Show(string prompt, string title, string defaultResponse)
         {
-            using (var form = new DialogForm(title, new Size(360, 110), DialogResult.OK, DialogResult.Cancel))
+            using (var panel = new Panel { Size = new Size(344, 54) })
             {
                 var textBox = new TextBox { Text = defaultResponse, Dock = DockStyle.Top };
-                form.Body.Controls.Add(textBox);
-                form.Body.Controls.Add(new Label { Text = prompt, Dock = DockStyle.Top, AutoSize = true });
-                form.ActiveControl = textBox;
-                return form.ShowDialog() == DialogResult.OK ? textBox.Text : null;
+                panel.Controls.Add(textBox);
+                panel.Controls.Add(new Label { Text = prompt, Dock = DockStyle.Top, AutoSize = true });
+                return XtraDialog.Show(null, panel, title, MessageBoxButtons.OKCancel) == DialogResult.OK ? textBox.Text : null;
             }
         }
-    }
-
-    internal class DialogForm : Form
-    {
-        public DialogForm(string caption, Size clientSize, params DialogResult[] results)
-        {
-            Text = caption;
-            ClientSize = clientSize;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = false;
-            MaximizeBox = false;
-            ShowInTaskbar = false;
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40, Padding = new Padding(4) };
-            foreach (var result in results.Reverse())
-            {
-                var button = new Button { Text = result.ToString(), DialogResult = result };
-                buttons.Controls.Add(button);
-                if (result == DialogResult.OK || result == DialogResult.Yes)
-                {
-                    AcceptButton = button;
-                }
-                else
-                {
-                    CancelButton = button;
-                }
-            }
-
-            Controls.Add(Body);
-            Controls.Add(buttons);
-        }
-
-        public Panel Body { get; } = new Panel { Dock = DockStyle.Fill, Padding = new Padding(8) };
     }
 
     public class SimpleButton : Button
@@ -388,29 +258,23 @@ namespace DevExpress.XtraEditors
     {
     }
 
-    public class SplitContainerControl : SplitContainer, ISupportInitialize
+    // SplitterPosition is the width of the fixed panel (Panel1 when none is fixed); it is kept when the control
+    // is resized, and follows the splitter when the user moves it.
+    public class SplitContainerControl : SplitContainer
     {
-        private SplitFixedPanel m_fixedPanel = SplitFixedPanel.Panel1;
-        private int m_position = 100;
-        private ToolTipController m_toolTipController;
+        private int m_position;
 
         public SplitContainerControl()
         {
-            SplitterMoved += (sender, e) => m_position = m_fixedPanel == SplitFixedPanel.Panel2 ? Width - SplitterDistance - SplitterWidth : SplitterDistance;
+            SplitterMoved += (sender, e) => m_position = FixedPanel == SplitFixedPanel.Panel2 ? Width - SplitterDistance - SplitterWidth : SplitterDistance;
         }
 
         public new SplitFixedPanel FixedPanel
         {
-            get => m_fixedPanel;
-            set
-            {
-                m_fixedPanel = value;
-                base.FixedPanel = (FixedPanel)value;
-                ApplyPosition();
-            }
+            get => (SplitFixedPanel)base.FixedPanel;
+            set => base.FixedPanel = (FixedPanel)value;
         }
 
-        // The width of the fixed panel (Panel1 when none is fixed).
         public int SplitterPosition
         {
             get => m_position;
@@ -421,26 +285,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public ToolTipController ToolTipController
-        {
-            get => m_toolTipController;
-            set
-            {
-                m_toolTipController = value;
-                value?.Attach(this);
-            }
-        }
-
-        public new void BeginInit()
-        {
-            SuspendLayout();
-        }
-
-        public new void EndInit()
-        {
-            ResumeLayout();
-            ApplyPosition();
-        }
+        public ToolTipController ToolTipController { get; set; }
 
         protected override void OnSizeChanged(EventArgs e)
         {
@@ -450,8 +295,8 @@ namespace DevExpress.XtraEditors
 
         private void ApplyPosition()
         {
-            int distance = m_fixedPanel == SplitFixedPanel.Panel2 ? Width - m_position - SplitterWidth : m_position;
-            if (distance >= Panel1MinSize && distance <= Width - Panel2MinSize - SplitterWidth && distance != SplitterDistance)
+            int distance = FixedPanel == SplitFixedPanel.Panel2 ? Width - m_position - SplitterWidth : m_position;
+            if (distance >= Panel1MinSize && distance <= Width - Panel2MinSize - SplitterWidth)
             {
                 SplitterDistance = distance;
             }
@@ -460,13 +305,11 @@ namespace DevExpress.XtraEditors
 
     public class GroupControl : Panel, ISupportInitialize
     {
-        private ToolTipController m_toolTipController;
-
         public GroupControl()
         {
             DoubleBuffered = true;
             ResizeRedraw = true;
-            UserLookAndFeel.Default.StyleChanged += LookAndFeel_StyleChanged;
+            UserLookAndFeel.Default.Follow(this);
         }
 
         private int HeaderHeight => Font.Height + 8;
@@ -474,31 +317,11 @@ namespace DevExpress.XtraEditors
         // Docked children fill the area below the caption header.
         public override Rectangle DisplayRectangle => new Rectangle(1, HeaderHeight, Math.Max(0, Width - 2), Math.Max(0, Height - HeaderHeight - 1));
 
-        public ToolTipController ToolTipController
-        {
-            get => m_toolTipController;
-            set
-            {
-                m_toolTipController = value;
-                value?.Attach(this);
-            }
-        }
+        public ToolTipController ToolTipController { get; set; }
 
-        public void BeginInit()
-        {
-            SuspendLayout();
-        }
+        public void BeginInit() => SuspendLayout();
 
-        public void EndInit()
-        {
-            ResumeLayout();
-        }
-
-        protected override void OnTextChanged(EventArgs e)
-        {
-            base.OnTextChanged(e);
-            Invalidate();
-        }
+        public void EndInit() => ResumeLayout();
 
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -509,89 +332,64 @@ namespace DevExpress.XtraEditors
             cache.DrawRectangle(palette.BorderColor, new Rectangle(0, 0, Width, HeaderHeight));
             TextRenderer.DrawText(e.Graphics, Text, Font, new Point(6, 4), palette.ForeColor);
         }
-
-        protected override void Dispose(bool disposing)
-        {
-            UserLookAndFeel.Default.StyleChanged -= LookAndFeel_StyleChanged;
-            base.Dispose(disposing);
-        }
-
-        private void LookAndFeel_StyleChanged(object sender, EventArgs e)
-        {
-            BackColor = UserLookAndFeel.Default.BackColor;
-            Invalidate();
-        }
     }
 
     public class PictureEdit : Control
     {
-        private object m_editValue;
+        private Image m_image;
 
         public PictureEdit()
         {
-            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
+            DoubleBuffered = true;
+            ResizeRedraw = true;
         }
-
-        public event EventHandler EditValueChanged;
 
         public RepositoryItemPictureEdit Properties { get; } = new RepositoryItemPictureEdit();
 
         public IDXMenuManager MenuManager { get; set; }
 
-        public object EditValue
-        {
-            get => m_editValue;
-            set
-            {
-                m_editValue = value;
-                Invalidate();
-                EditValueChanged?.Invoke(this, EventArgs.Empty);
-            }
-        }
-
         public Image Image
         {
-            get => m_editValue as Image;
-            set => EditValue = value;
+            get => m_image;
+            set
+            {
+                m_image = value;
+                Invalidate();
+            }
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             e.Graphics.Clear(Properties.Appearance.Options.UseBackColor ? Properties.Appearance.BackColor : BackColor);
-            var image = Image;
-            if (image == null)
+            if (m_image == null)
             {
                 TextRenderer.DrawText(e.Graphics, Properties.NullText, Font, ClientRectangle, SystemColors.GrayText,
                     TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
             }
             else
             {
-                e.Graphics.DrawImage(image, FitImage(image.Size, ClientRectangle, Properties.SizeMode == PictureSizeMode.Zoom));
+                e.Graphics.DrawImage(m_image, Squeeze(m_image.Size, ClientRectangle));
             }
         }
 
-        // Squeeze: a larger image shrinks to fit the box, a smaller one keeps its size (Zoom also enlarges); both are centred.
-        internal static Rectangle FitImage(Size size, Rectangle box, bool enlarge)
+        // A larger image shrinks to fit the box, a smaller one keeps its size; both are centred.
+        internal static Rectangle Squeeze(Size size, Rectangle box)
         {
-            double scale = Math.Min((double)box.Width / size.Width, (double)box.Height / size.Height);
-            if (scale < 1 || enlarge)
-            {
-                size = new Size(Math.Max(1, (int)(size.Width * scale)), Math.Max(1, (int)(size.Height * scale)));
-            }
-
+            double scale = Math.Min(1, Math.Min((double)box.Width / size.Width, (double)box.Height / size.Height));
+            size = new Size(Math.Max(1, (int)(size.Width * scale)), Math.Max(1, (int)(size.Height * scale)));
             return new Rectangle(box.X + (box.Width - size.Width) / 2, box.Y + (box.Height - size.Height) / 2, size.Width, size.Height);
         }
     }
 
     public class ButtonEdit : Panel
     {
-        private readonly TextBox m_textBox = new TextBox { BorderStyle = System.Windows.Forms.BorderStyle.None, Dock = DockStyle.Fill };
+        private readonly TextBox m_textBox = new TextBox { BorderStyle = BorderStyle.None, Dock = DockStyle.Fill };
         private readonly Label m_prompt = new Label { Dock = DockStyle.Fill, ForeColor = SystemColors.GrayText, Cursor = Cursors.IBeam };
         private readonly Panel m_textPanel = new Panel { Dock = DockStyle.Fill, Padding = new Padding(3, 3, 2, 0) };
 
         public ButtonEdit()
         {
-            BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            BorderStyle = BorderStyle.FixedSingle;
             BackColor = SystemColors.Window;
             Height = 22;
             m_textPanel.Controls.Add(m_prompt);
@@ -603,8 +401,6 @@ namespace DevExpress.XtraEditors
                 UpdatePrompt();
                 EditValueChanged?.Invoke(this, EventArgs.Empty);
             };
-            m_textBox.GotFocus += (sender, e) => UpdatePrompt();
-            m_textBox.LostFocus += (sender, e) => UpdatePrompt();
         }
 
         public event ButtonPressedEventHandler ButtonClick;
@@ -615,69 +411,35 @@ namespace DevExpress.XtraEditors
 
         public IDXMenuManager MenuManager { get; set; }
 
-        [Browsable(true)]
         public override string Text
         {
             get => m_textBox.Text;
             set => m_textBox.Text = value;
         }
 
-        public object EditValue
-        {
-            get => m_textBox.Text;
-            set => m_textBox.Text = value?.ToString() ?? "";
-        }
-
-        // The buttons are made from Properties.Buttons when the control is created.
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            for (int i = Controls.Count - 1; i >= 0; i--)
+            foreach (var editorButton in Properties.Buttons)
             {
-                if (Controls[i] != m_textPanel)
-                {
-                    Controls[i].Dispose();
-                }
-            }
-
-            foreach (var editorButton in Properties.Buttons.Where(b => b.Visible))
-            {
-                var button = new Button
-                {
-                    Dock = editorButton.IsLeft ? DockStyle.Left : DockStyle.Right,
-                    Width = editorButton.Width > 0 ? editorButton.Width : 20,
-                    FlatStyle = FlatStyle.Flat,
-                    Enabled = editorButton.Enabled,
-                    TabStop = false,
-                    Image = editorButton.Image ?? CreateGlyph(editorButton.Kind),
-                    Text = editorButton.Image == null && editorButton.Kind == ButtonPredefines.Glyph ? editorButton.Caption : ""
-                };
+                var button = new Button { Dock = DockStyle.Right, Width = 20, FlatStyle = FlatStyle.Flat, TabStop = false, Image = editorButton.Image ?? CreateGlyph(editorButton.Kind) };
                 button.FlatAppearance.BorderSize = 0;
-                button.Click += (sender, args) => ButtonClick?.Invoke(this, new ButtonPressedEventArgs(editorButton));
+                button.Click += (sender, args) => ButtonClick?.Invoke(this, new ButtonPressedEventArgs { Button = editorButton });
                 Controls.Add(button);
             }
 
-            m_textPanel.BringToFront();
             UpdatePrompt();
         }
 
+        // The text is never null, so the grey prompt shows while it is empty if NullValuePromptShowForEmptyValue is set.
         private void UpdatePrompt()
         {
-            // The grey prompt covers the empty box; NullValuePromptShowForEmptyValue keeps it while the box has the focus.
             m_prompt.Text = Properties.NullValuePrompt;
-            m_prompt.Visible = m_textBox.Text.Length == 0 && !string.IsNullOrEmpty(Properties.NullValuePrompt)
-                && (Properties.NullValuePromptShowForEmptyValue || !m_textBox.Focused);
-            m_prompt.BringToFront();
+            m_prompt.Visible = m_textBox.Text.Length == 0 && Properties.NullValuePromptShowForEmptyValue;
         }
 
         private static Image CreateGlyph(ButtonPredefines kind)
         {
-            if (kind == ButtonPredefines.Glyph)
-            {
-                return null;
-            }
-
-            // A magnifier for Search, a cross for Clear, Close and Delete, three dots for the other kinds.
             var bitmap = new Bitmap(12, 12);
             using (var g = Graphics.FromImage(bitmap))
             using (var pen = new Pen(SystemColors.ControlText, 1.6f))
@@ -688,17 +450,10 @@ namespace DevExpress.XtraEditors
                     g.DrawEllipse(pen, 1, 1, 7, 7);
                     g.DrawLine(pen, 7, 7, 11, 11);
                 }
-                else if (kind == ButtonPredefines.Clear || kind == ButtonPredefines.Close || kind == ButtonPredefines.Delete)
+                else
                 {
                     g.DrawLine(pen, 2, 2, 10, 10);
                     g.DrawLine(pen, 10, 2, 2, 10);
-                }
-                else
-                {
-                    for (int x = 1; x < 12; x += 4)
-                    {
-                        g.FillEllipse(Brushes.Black, x, 5, 2, 2);
-                    }
                 }
             }
 

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -11,10 +10,10 @@ using DevExpress.Data;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Container;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.WinExplorer;
 
 namespace DevExpress.XtraGrid
@@ -25,125 +24,41 @@ namespace DevExpress.XtraGrid
         Custom
     }
 
-    // The control paints the items of its WinExplorer main view.
+    // The WinExplorer main view paints the control and handles its mouse.
     public class GridControl : EditorContainer
     {
         public const int InvalidRowHandle = int.MinValue;
         private object m_dataSource;
-        private INotifyCollectionChanged m_observableList;
-        private BaseView m_mainView;
 
         public ItemCollection<BaseView> ViewCollection { get; } = new ItemCollection<BaseView>();
 
-        // The list behind DataSource: an IListSource gives its list, a BindingSource is a list itself.
-        public IList DataList { get; private set; }
+        public BaseView MainView { get; set; }
 
+        // A binding list (e.g. a BindingSource) is read again when it reports a change.
         public object DataSource
         {
             get => m_dataSource;
             set
             {
-                if (m_dataSource is IBindingList oldList)
-                {
-                    oldList.ListChanged -= DataList_ListChanged;
-                }
-
                 m_dataSource = value;
-                if (value is IBindingList newList)
+                if (value is IBindingList list)
                 {
-                    newList.ListChanged += DataList_ListChanged;
+                    list.ListChanged += (sender, e) => RefreshDataSource();
                 }
 
                 RefreshDataSource();
             }
         }
-
-        public BaseView MainView
-        {
-            get => m_mainView;
-            set
-            {
-                m_mainView = value;
-                value.GridControl = this;
-                RefreshDataSource();
-            }
-        }
-
-        private WinExplorerView View => m_mainView as WinExplorerView;
 
         public void RefreshDataSource()
         {
-            DataList = m_dataSource is IListSource source ? source.GetList() : m_dataSource as IList;
-
-            // A BindingSource does not pass on the changes of an ObservableCollection, so the inner list is followed too.
-            var inner = (m_dataSource as BindingSource)?.List as INotifyCollectionChanged;
-            if (inner != m_observableList)
-            {
-                if (m_observableList != null)
-                {
-                    m_observableList.CollectionChanged -= DataList_CollectionChanged;
-                }
-
-                m_observableList = inner;
-                if (inner != null)
-                {
-                    inner.CollectionChanged += DataList_CollectionChanged;
-                }
-            }
-
             if (!IsLoading)
             {
-                View?.RefreshData();
+                (MainView as WinExplorerView)?.RefreshData();
             }
         }
 
-        protected override void OnEndInit()
-        {
-            RefreshDataSource();
-        }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            base.OnPaint(e);
-            View?.Draw(e.Graphics, e.ClipRectangle);
-        }
-
-        protected override void OnClientSizeChanged(EventArgs e)
-        {
-            base.OnClientSizeChanged(e);
-            View?.LayoutItems();
-        }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            base.OnMouseDown(e);
-            View?.OnMouseDown(e);
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            base.OnMouseUp(e);
-            View?.OnMouseUp(e);
-        }
-
-        protected override void OnMouseDoubleClick(MouseEventArgs e)
-        {
-            base.OnMouseDoubleClick(e);
-            View?.OnMouseDoubleClick(e);
-        }
-
-        private void DataList_ListChanged(object sender, ListChangedEventArgs e)
-        {
-            if (e.ListChangedType != ListChangedType.PropertyDescriptorChanged)
-            {
-                RefreshDataSource();
-            }
-        }
-
-        private void DataList_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
-        {
-            RefreshDataSource();
-        }
+        protected override void OnEndInit() => RefreshDataSource();
     }
 }
 
@@ -151,9 +66,7 @@ namespace DevExpress.XtraGrid.WinExplorer
 {
     public enum ItemHoverBordersShowMode
     {
-        Auto,
-        Always,
-        Never
+        Auto
     }
 }
 
@@ -162,8 +75,6 @@ namespace DevExpress.XtraGrid.Columns
     public class OptionsColumn
     {
         public bool ReadOnly { get; set; }
-
-        public bool AllowEdit { get; set; } = true;
     }
 
     public class GridColumn
@@ -173,10 +84,6 @@ namespace DevExpress.XtraGrid.Columns
         public string FieldName { get; set; }
 
         public string Caption { get; set; }
-
-        public bool Visible { get; set; }
-
-        public int VisibleIndex { get; set; } = -1;
 
         public FormatInfo GroupFormat { get; } = new FormatInfo();
 
@@ -207,14 +114,11 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public string Name { get; set; }
 
-        public virtual GridControl GridControl { get; set; }
+        public GridControl GridControl { get; set; }
 
         public bool IsLoading { get; private set; }
 
-        public void BeginInit()
-        {
-            IsLoading = true;
-        }
+        public void BeginInit() => IsLoading = true;
 
         public void EndInit()
         {
@@ -222,10 +126,7 @@ namespace DevExpress.XtraGrid.Views.Base
             OnEndInit();
         }
 
-        protected virtual void OnEndInit()
-        {
-            GridControl?.Invalidate();
-        }
+        protected virtual void OnEndInit() => GridControl?.Invalidate();
     }
 
     public class ColumnView : BaseView
@@ -237,43 +138,17 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-        {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
-            FocusedRowHandle = focusedRowHandle;
-        }
-
-        public int PrevFocusedRowHandle { get; }
-
-        public int FocusedRowHandle { get; }
     }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
 
     public class CustomColumnSortEventArgs : EventArgs
     {
-        public CustomColumnSortEventArgs(GridColumn column, object value1, object value2, int listSourceRowIndex1,
-            int listSourceRowIndex2, ColumnSortOrder sortOrder)
-        {
-            Column = column;
-            Value1 = value1;
-            Value2 = value2;
-            ListSourceRowIndex1 = listSourceRowIndex1;
-            ListSourceRowIndex2 = listSourceRowIndex2;
-            SortOrder = sortOrder;
-        }
+        public GridColumn Column { get; internal set; }
 
-        public GridColumn Column { get; }
+        public object Value1 { get; internal set; }
 
-        public object Value1 { get; }
-
-        public object Value2 { get; }
-
-        public int ListSourceRowIndex1 { get; }
-
-        public int ListSourceRowIndex2 { get; }
-
-        public ColumnSortOrder SortOrder { get; }
+        public object Value2 { get; internal set; }
 
         public int Result { get; set; }
 
@@ -284,23 +159,11 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class CustomColumnDataEventArgs : EventArgs
     {
-        public CustomColumnDataEventArgs(GridColumn column, int listSourceRowIndex, object row, bool isGetData)
-        {
-            Column = column;
-            ListSourceRowIndex = listSourceRowIndex;
-            Row = row;
-            IsGetData = isGetData;
-        }
+        public GridColumn Column { get; internal set; }
 
-        public GridColumn Column { get; }
+        public int ListSourceRowIndex { get; internal set; }
 
-        public int ListSourceRowIndex { get; }
-
-        public object Row { get; }
-
-        public bool IsGetData { get; }
-
-        public bool IsSetData => !IsGetData;
+        public bool IsGetData { get; internal set; }
 
         public object Value { get; set; }
     }
@@ -309,15 +172,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class RowFilterEventArgs : EventArgs
     {
-        public RowFilterEventArgs(int listSourceRow, bool visible)
-        {
-            ListSourceRow = listSourceRow;
-            Visible = visible;
-        }
+        public int ListSourceRow { get; internal set; }
 
-        public int ListSourceRow { get; }
-
-        public bool Visible { get; set; }
+        public bool Visible { get; set; } = true;
 
         public bool Handled { get; set; }
     }
@@ -337,7 +194,6 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
 {
     public enum WinExplorerViewStyle
     {
-        Default,
         ExtraLarge,
         Large,
         Medium,
@@ -349,8 +205,7 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
 
     public enum IconItemSelectionMode
     {
-        Press,
-        Click
+        Press
     }
 
     public class WinExplorerViewColumns
@@ -372,7 +227,7 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
 
     public class WinExplorerViewOptionsBehavior
     {
-        public bool Editable { get; set; } = true;
+        public bool Editable { get; set; }
 
         public bool EnableSmoothScrolling { get; set; }
     }
@@ -391,7 +246,7 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
         private readonly WinExplorerView m_view;
         private WinExplorerViewStyle m_style;
 
-        public WinExplorerViewOptionsView(WinExplorerView view)
+        internal WinExplorerViewOptionsView(WinExplorerView view)
         {
             m_view = view;
         }
@@ -426,15 +281,11 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
         public Rectangle TextBounds { get; internal set; }
 
         public Rectangle DescriptionBounds { get; internal set; }
-
-        public bool IsSelected { get; internal set; }
     }
 
     public class WinExplorerGroupViewInfo
     {
         public int RowHandle { get; internal set; }
-
-        public object GroupValue { get; internal set; }
 
         public Rectangle Bounds { get; internal set; }
 
@@ -445,81 +296,44 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
     {
         public int RowHandle { get; internal set; } = GridControl.InvalidRowHandle;
 
-        public bool InItem { get; internal set; }
+        public bool InItem => RowHandle >= 0;
     }
 
     public class WinExplorerViewItemClickEventArgs : EventArgs
     {
-        public WinExplorerViewItemClickEventArgs(DXMouseEventArgs mouseInfo, WinExplorerItemViewInfo itemInfo)
-        {
-            MouseInfo = mouseInfo;
-            ItemInfo = itemInfo;
-        }
+        public DXMouseEventArgs MouseInfo { get; internal set; }
 
-        public DXMouseEventArgs MouseInfo { get; }
-
-        public WinExplorerItemViewInfo ItemInfo { get; }
-    }
-
-    public class WinExplorerViewItemDoubleClickEventArgs : WinExplorerViewItemClickEventArgs
-    {
-        public WinExplorerViewItemDoubleClickEventArgs(DXMouseEventArgs mouseInfo, WinExplorerItemViewInfo itemInfo)
-            : base(mouseInfo, itemInfo)
-        {
-        }
+        public WinExplorerItemViewInfo ItemInfo { get; internal set; }
     }
 
     public delegate void WinExplorerViewItemClickEventHandler(object sender, WinExplorerViewItemClickEventArgs e);
 
-    public delegate void WinExplorerViewItemDoubleClickEventHandler(object sender, WinExplorerViewItemDoubleClickEventArgs e);
+    public delegate void WinExplorerViewItemDoubleClickEventHandler(object sender, WinExplorerViewItemClickEventArgs e);
 
-    // The arguments of both custom draw events; DefaultDraw draws the item as the view would.
+    // DefaultDraw draws the item as the view would.
     public class WinExplorerViewCustomDrawEventArgs<TInfo> : EventArgs
     {
-        private readonly Action<WinExplorerViewCustomDrawEventArgs<TInfo>> m_defaultDraw;
+        internal Action<WinExplorerViewCustomDrawEventArgs<TInfo>> Draw;
 
-        public WinExplorerViewCustomDrawEventArgs(GraphicsCache cache, TInfo itemInfo, AppearanceObject appearance,
-            Action<WinExplorerViewCustomDrawEventArgs<TInfo>> defaultDraw)
-        {
-            Cache = cache;
-            ItemInfo = itemInfo;
-            Appearance = appearance;
-            m_defaultDraw = defaultDraw;
-        }
+        public GraphicsCache Cache { get; internal set; }
 
-        public GraphicsCache Cache { get; }
+        public TInfo ItemInfo { get; internal set; }
 
-        public TInfo ItemInfo { get; }
-
-        public AppearanceObject Appearance { get; }
+        public AppearanceObject Appearance { get; internal set; }
 
         public bool Handled { get; set; }
 
-        internal bool Drawn { get; private set; }
-
-        public void DefaultDraw()
-        {
-            Drawn = true;
-            m_defaultDraw(this);
-        }
+        public void DefaultDraw() => Draw(this);
     }
 
     public class WinExplorerViewCustomDrawItemEventArgs : WinExplorerViewCustomDrawEventArgs<WinExplorerItemViewInfo>
     {
-        public WinExplorerViewCustomDrawItemEventArgs(GraphicsCache cache, WinExplorerItemViewInfo itemInfo, AppearanceObject appearance,
-            Action<WinExplorerViewCustomDrawEventArgs<WinExplorerItemViewInfo>> defaultDraw) : base(cache, itemInfo, appearance, defaultDraw)
-        {
-        }
     }
 
     public delegate void WinExplorerViewCustomDrawItemEventHandler(object sender, WinExplorerViewCustomDrawItemEventArgs e);
 
     public class WinExplorerViewCustomDrawGroupItemEventArgs : WinExplorerViewCustomDrawEventArgs<WinExplorerGroupViewInfo>
     {
-        public WinExplorerViewCustomDrawGroupItemEventArgs(GraphicsCache cache, WinExplorerGroupViewInfo itemInfo, AppearanceObject appearance,
-            Action<WinExplorerViewCustomDrawEventArgs<WinExplorerGroupViewInfo>> defaultDraw) : base(cache, itemInfo, appearance, defaultDraw)
-        {
-        }
     }
 
     public delegate void WinExplorerViewCustomDrawGroupItemEventHandler(object sender, WinExplorerViewCustomDrawGroupItemEventArgs e);
@@ -529,14 +343,13 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
         private const int Margin = 6;
         private const int Spacing = 4;
 
-        // Visible data rows by row handle (list indexes); groups have the handles -1, -2, ...
+        // List indexes of the shown rows by row handle; groups have the handles -1, -2, ...
         private readonly List<int> m_rows = new List<int>();
-        private readonly List<Group> m_groups = new List<Group>();
+        private readonly List<object> m_groups = new List<object>();
         private readonly Dictionary<int, Rectangle> m_bounds = new Dictionary<int, Rectangle>();
         private readonly HashSet<object> m_selection = new HashSet<object>();
         private object m_focusedRow;
         private int m_focusedRowHandle = GridControl.InvalidRowHandle;
-        private int m_pressedRowHandle = GridControl.InvalidRowHandle;
 
         public WinExplorerView()
         {
@@ -574,33 +387,14 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
         public int FocusedRowHandle
         {
             get => m_focusedRowHandle;
-            set
-            {
-                SetFocus(value, true);
-                if (m_bounds.TryGetValue(value, out var bounds) && !GridControl.ClientRectangle.Contains(Offset(bounds)))
-                {
-                    GridControl.AutoScrollPosition = new Point(0, bounds.Top - Margin);
-                }
-            }
+            set => SetFocus(value, true);
         }
 
-        private IList DataList => GridControl?.DataList;
+        private IList DataList => GridControl.DataSource as IList;
 
-        public object GetRow(int rowHandle)
-        {
-            int index = GetDataSourceRowIndex(rowHandle);
-            return index >= 0 && index < DataList.Count ? DataList[index] : null;
-        }
+        public object GetRow(int rowHandle) => rowHandle >= 0 && rowHandle < m_rows.Count ? DataList[m_rows[rowHandle]] : null;
 
-        public object GetFocusedRow()
-        {
-            return GetRow(m_focusedRowHandle);
-        }
-
-        public int GetDataSourceRowIndex(int rowHandle)
-        {
-            return rowHandle >= 0 && rowHandle < m_rows.Count ? m_rows[rowHandle] : -1;
-        }
+        public object GetFocusedRow() => GetRow(m_focusedRowHandle);
 
         public int GetRowHandle(int dataSourceRowIndex)
         {
@@ -608,22 +402,9 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
             return handle < 0 ? GridControl.InvalidRowHandle : handle;
         }
 
-        public object GetGroupRowValue(int rowHandle)
-        {
-            int index = -rowHandle - 1;
-            return index >= 0 && index < m_groups.Count ? m_groups[index].Value : null;
-        }
+        public object GetGroupRowValue(int rowHandle) => m_groups[-rowHandle - 1];
 
-        public object GetRowCellValue(int rowHandle, GridColumn column)
-        {
-            int index = GetDataSourceRowIndex(rowHandle);
-            return index < 0 ? null : GetListValue(index, column);
-        }
-
-        public int[] GetSelectedRows()
-        {
-            return Enumerable.Range(0, m_rows.Count).Where(handle => m_selection.Contains(GetRow(handle))).ToArray();
-        }
+        public int[] GetSelectedRows() => Enumerable.Range(0, m_rows.Count).Where(handle => m_selection.Contains(GetRow(handle))).ToArray();
 
         public void SelectRow(int rowHandle)
         {
@@ -646,70 +427,36 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
         public WinExplorerViewHitInfo CalcHitInfo(Point point)
         {
             var info = new WinExplorerViewHitInfo();
-            foreach (var pair in m_bounds)
+            foreach (var pair in m_bounds.Where(p => Offset(p.Value).Contains(point)))
             {
-                if (Offset(pair.Value).Contains(point))
-                {
-                    info.RowHandle = pair.Key;
-                    info.InItem = pair.Key >= 0;
-                }
+                info.RowHandle = pair.Key;
             }
 
             return info;
         }
 
-        // Reads the list again: filters, sorts and groups the rows, then lays the items out.
+        // When the focused row is gone the first row gets the focus.
         public void RefreshData()
         {
-            var list = DataList;
-            if (IsLoading || list == null)
+            if (IsLoading)
             {
                 return;
             }
 
-            var visible = Enumerable.Range(0, list.Count).Where(i =>
+            var list = DataList;
+            var sorts = new[] { ColumnSet.GroupColumn }.Where(c => c != null).Concat(SortInfo.Select(s => s.Column)).Distinct().ToList();
+            m_rows.Clear();
+            m_rows.AddRange(Enumerable.Range(0, list.Count).Where(i =>
             {
-                var args = new RowFilterEventArgs(i, true);
+                var args = new RowFilterEventArgs { ListSourceRow = i };
                 CustomRowFilter?.Invoke(this, args);
                 return args.Visible || !args.Handled;
-            });
-            var sorts = SortInfo.ToList();
-            if (ColumnSet.GroupColumn != null && sorts.All(sort => sort.Column != ColumnSet.GroupColumn))
-            {
-                sorts.Insert(0, new GridColumnSortInfo(ColumnSet.GroupColumn, ColumnSortOrder.Ascending));
-            }
-
-            m_rows.Clear();
-            m_rows.AddRange(visible.OrderBy(i => i, Comparer<int>.Create((a, b) => CompareRows(sorts, a, b))));
-            m_groups.Clear();
-            for (int handle = 0; ColumnSet.GroupColumn != null && handle < m_rows.Count; handle++)
-            {
-                var value = GetListValue(m_rows[handle], ColumnSet.GroupColumn);
-                if (m_groups.Count == 0 || !Equals(m_groups[m_groups.Count - 1].Value, value))
-                {
-                    m_groups.Add(new Group { Value = value, FirstRow = handle });
-                }
-
-                m_groups[m_groups.Count - 1].RowCount++;
-            }
-
-            // Selection and focus follow the row objects; when the focused row is gone the first row gets the focus.
+            }).OrderBy(i => i, Comparer<int>.Create((a, b) => CompareRows(sorts, a, b))));
             int selected = m_selection.Count;
             m_selection.IntersectWith(m_rows.Select(i => list[i]));
-            bool selectionLost = selected != m_selection.Count;
             int focused = m_rows.FindIndex(i => list[i] == m_focusedRow);
-            if (focused < 0)
-            {
-                SetFocus(m_rows.Count > 0 ? 0 : GridControl.InvalidRowHandle, true);
-            }
-            else if (focused != m_focusedRowHandle)
-            {
-                int previous = m_focusedRowHandle;
-                m_focusedRowHandle = focused;
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, focused));
-            }
-
-            if (selectionLost && focused >= 0)
+            SetFocus(Math.Max(0, focused), focused < 0);
+            if (selected != m_selection.Count && focused >= 0)
             {
                 OnSelectionChanged();
             }
@@ -717,84 +464,64 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
             LayoutItems();
         }
 
+        // The rows are sorted by the group column first, so the rows of a group are next to each other.
         internal void LayoutItems()
         {
             m_bounds.Clear();
-            var grid = GridControl;
-            if (grid == null || grid.MainView != this)
-            {
-                return;
-            }
-
+            m_groups.Clear();
             var metrics = GetMetrics();
-            int width = Math.Max(metrics.Width, grid.ClientSize.Width - 2 * Margin);
+            int width = Math.Max(metrics.Width, GridControl.ClientSize.Width - 2 * Margin);
             int itemWidth = metrics.Width > 0 ? metrics.Width : width;
-            int header = grid.Font.Height + 12;
+            int x = Margin;
             int y = Margin;
-            var groups = m_groups.Count > 0 ? m_groups : new List<Group> { new Group { RowCount = m_rows.Count } };
-            for (int g = 0; g < groups.Count; g++)
+            for (int handle = 0; handle < m_rows.Count; handle++)
             {
-                if (m_groups.Count > 0)
+                var value = ColumnSet.GroupColumn == null ? null : GetListValue(m_rows[handle], ColumnSet.GroupColumn);
+                bool header = ColumnSet.GroupColumn != null && (handle == 0 || !Equals(value, m_groups.Last()));
+                if (x > Margin && (header || x + itemWidth > Margin + width))
                 {
-                    m_bounds[-g - 1] = new Rectangle(Margin, y, width, header);
-                    y += header + Spacing;
+                    x = Margin;
+                    y += metrics.Height + Spacing;
                 }
 
-                int x = Margin;
-                for (int handle = groups[g].FirstRow; handle < groups[g].FirstRow + groups[g].RowCount; handle++)
+                if (header)
                 {
-                    if (x > Margin && x + itemWidth > Margin + width)
-                    {
-                        x = Margin;
-                        y += metrics.Height + Spacing;
-                    }
-
-                    m_bounds[handle] = new Rectangle(x, y, itemWidth, metrics.Height);
-                    x += itemWidth + Spacing;
+                    m_groups.Add(value);
+                    m_bounds[-m_groups.Count] = new Rectangle(Margin, y, width, GridControl.Font.Height + 12);
+                    y += GridControl.Font.Height + 12 + Spacing;
                 }
 
-                y += groups[g].RowCount > 0 ? metrics.Height + Spacing : 0;
+                m_bounds[handle] = new Rectangle(x, y, itemWidth, metrics.Height);
+                x += itemWidth + Spacing;
             }
 
-            grid.AutoScrollMinSize = new Size(0, y + Margin);
-            grid.Invalidate();
+            GridControl.AutoScrollMinSize = new Size(0, y + (x > Margin ? metrics.Height + Spacing : 0) + Margin);
+            GridControl.Invalidate();
         }
 
-        internal void Draw(Graphics graphics, Rectangle clip)
+        private void Draw(Graphics graphics, Rectangle clip)
         {
             var cache = new GraphicsCache(graphics);
             var palette = UserLookAndFeel.Default;
-            foreach (var pair in m_bounds.ToList())
+            foreach (var pair in m_bounds.Where(p => Offset(p.Value).IntersectsWith(clip)).ToList())
             {
                 var bounds = Offset(pair.Value);
                 var appearance = new AppearanceObject { Font = GridControl.Font, ForeColor = palette.ForeColor, BackColor = palette.BackColor };
-                if (!bounds.IntersectsWith(clip))
-                {
-                    continue;
-                }
-
                 if (pair.Key < 0)
                 {
-                    var value = GetGroupRowValue(pair.Key);
-                    var info = new WinExplorerGroupViewInfo
-                    {
-                        RowHandle = pair.Key,
-                        GroupValue = value,
-                        Bounds = bounds,
-                        Text = value?.ToString() ?? ""
-                    };
-                    var args = new WinExplorerViewCustomDrawGroupItemEventArgs(cache, info, appearance, DrawGroup);
+                    var info = new WinExplorerGroupViewInfo { RowHandle = pair.Key, Bounds = bounds, Text = Convert.ToString(GetGroupRowValue(pair.Key)) };
+                    var args = new WinExplorerViewCustomDrawGroupItemEventArgs { Cache = cache, ItemInfo = info, Appearance = appearance, Draw = DrawGroup };
                     CustomDrawGroupItem?.Invoke(this, args);
-                    if (!args.Handled && !args.Drawn)
+                    if (!args.Handled)
                     {
                         args.DefaultDraw();
                     }
                 }
                 else
                 {
-                    var args = new WinExplorerViewCustomDrawItemEventArgs(cache, CreateItemInfo(pair.Key, bounds), appearance, DrawItem);
+                    var args = new WinExplorerViewCustomDrawItemEventArgs { Cache = cache, ItemInfo = CreateItemInfo(pair.Key, bounds), Appearance = appearance, Draw = DrawItem };
                     CustomDrawItem?.Invoke(this, args);
-                    if (!args.Handled && !args.Drawn)
+                    if (!args.Handled)
                     {
                         args.DefaultDraw();
                     }
@@ -802,27 +529,19 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
             }
         }
 
-        internal void OnMouseDown(MouseEventArgs e)
+        // A left click focuses and selects the item alone; with MultiSelect, Ctrl adds or removes the item. A right
+        // click keeps a selection that holds the item.
+        private void OnMouseDown(MouseEventArgs e)
         {
             var hit = CalcHitInfo(e.Location);
-            m_pressedRowHandle = hit.RowHandle;
             var row = GetRow(hit.RowHandle);
-            var modifiers = Control.ModifierKeys;
-            bool multi = OptionsSelection.MultiSelect && e.Button == MouseButtons.Left;
             if (!hit.InItem)
             {
                 return;
             }
-            else if (multi && (modifiers & (Keys.Shift | Keys.Control)) != 0)
+            else if (OptionsSelection.MultiSelect && e.Button == MouseButtons.Left && Control.ModifierKeys == Keys.Control)
             {
-                // Shift selects the range from the focused item, Ctrl adds or removes the item.
-                if ((modifiers & Keys.Shift) != 0 && m_focusedRowHandle >= 0)
-                {
-                    m_selection.Clear();
-                    int from = Math.Min(m_focusedRowHandle, hit.RowHandle);
-                    m_selection.UnionWith(Enumerable.Range(from, Math.Abs(m_focusedRowHandle - hit.RowHandle) + 1).Select(GetRow));
-                }
-                else if (!m_selection.Remove(row))
+                if (!m_selection.Remove(row))
                 {
                     m_selection.Add(row);
                 }
@@ -836,34 +555,23 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
             }
         }
 
-        internal void OnMouseUp(MouseEventArgs e)
-        {
-            var hit = CalcHitInfo(e.Location);
-            if (hit.InItem && hit.RowHandle == m_pressedRowHandle)
-            {
-                ItemClick?.Invoke(this, new WinExplorerViewItemClickEventArgs(ToDXMouse(e), CreateItemInfo(hit.RowHandle, Rectangle.Empty)));
-            }
-
-            m_pressedRowHandle = GridControl.InvalidRowHandle;
-        }
-
-        internal void OnMouseDoubleClick(MouseEventArgs e)
+        private void OnMouseClick(MouseEventArgs e, Action<WinExplorerViewItemClickEventArgs> raise)
         {
             var hit = CalcHitInfo(e.Location);
             if (hit.InItem)
             {
-                ItemDoubleClick?.Invoke(this, new WinExplorerViewItemDoubleClickEventArgs(ToDXMouse(e), CreateItemInfo(hit.RowHandle, Rectangle.Empty)));
+                raise(new WinExplorerViewItemClickEventArgs { MouseInfo = new DXMouseEventArgs(e), ItemInfo = CreateItemInfo(hit.RowHandle, Rectangle.Empty) });
             }
         }
 
         protected override void OnEndInit()
         {
+            GridControl.Paint += (sender, e) => Draw(e.Graphics, e.ClipRectangle);
+            GridControl.ClientSizeChanged += (sender, e) => LayoutItems();
+            GridControl.MouseDown += (sender, e) => OnMouseDown(e);
+            GridControl.MouseUp += (sender, e) => OnMouseClick(e, args => ItemClick?.Invoke(this, args));
+            GridControl.MouseDoubleClick += (sender, e) => OnMouseClick(e, args => ItemDoubleClick?.Invoke(this, args));
             RefreshData();
-        }
-
-        private static DXMouseEventArgs ToDXMouse(MouseEventArgs e)
-        {
-            return new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta);
         }
 
         private Rectangle Offset(Rectangle bounds)
@@ -875,103 +583,82 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
         private void SetFocus(int rowHandle, bool selectOnly)
         {
             int previous = m_focusedRowHandle;
-            m_focusedRowHandle = rowHandle >= 0 && rowHandle < m_rows.Count ? rowHandle : GridControl.InvalidRowHandle;
-            m_focusedRow = GetRow(m_focusedRowHandle);
-            if (selectOnly && !m_selection.SetEquals(new[] { m_focusedRow }.Where(row => row != null)))
+            m_focusedRow = GetRow(rowHandle);
+            m_focusedRowHandle = m_focusedRow != null ? rowHandle : GridControl.InvalidRowHandle;
+            var selection = new[] { m_focusedRow }.Where(row => row != null).ToList();
+            if (selectOnly && !m_selection.SetEquals(selection))
             {
                 m_selection.Clear();
-                if (m_focusedRow != null)
-                {
-                    m_selection.Add(m_focusedRow);
-                }
-
+                m_selection.UnionWith(selection);
                 OnSelectionChanged();
             }
 
             if (previous != m_focusedRowHandle)
             {
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, m_focusedRowHandle));
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs());
             }
 
-            GridControl?.Invalidate();
+            GridControl.Invalidate();
         }
 
         private void OnSelectionChanged()
         {
-            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, -1));
-            GridControl?.Invalidate();
+            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
+            GridControl.Invalidate();
         }
 
-        // Bound columns read the row's property; unbound ones ask CustomUnboundColumnData.
         private object GetListValue(int listIndex, GridColumn column)
         {
             var row = DataList[listIndex];
             if (column.UnboundType != UnboundColumnType.Bound)
             {
-                var args = new CustomColumnDataEventArgs(column, listIndex, row, true);
+                var args = new CustomColumnDataEventArgs { Column = column, ListSourceRowIndex = listIndex, IsGetData = true };
                 CustomUnboundColumnData?.Invoke(this, args);
                 return args.Value;
             }
 
-            return row == null ? null : TypeDescriptor.GetProperties(row)[column.FieldName]?.GetValue(row);
+            return TypeDescriptor.GetProperties(row)[column.FieldName]?.GetValue(row);
         }
 
-        private int CompareRows(List<GridColumnSortInfo> sorts, int a, int b)
+        private object GetRowCellValue(int rowHandle, GridColumn column) => column == null ? null : GetListValue(m_rows[rowHandle], column);
+
+        // Equal rows keep the list's order.
+        private int CompareRows(List<GridColumn> sorts, int a, int b)
         {
-            foreach (var sort in sorts)
+            foreach (var column in sorts)
             {
-                var value1 = GetListValue(a, sort.Column);
-                var value2 = GetListValue(b, sort.Column);
-                var args = new CustomColumnSortEventArgs(sort.Column, value1, value2, a, b, sort.SortOrder);
-                if (sort.Column.SortMode == ColumnSortMode.Custom)
+                var value1 = GetListValue(a, column);
+                var value2 = GetListValue(b, column);
+                var args = new CustomColumnSortEventArgs { Column = column, Value1 = value1, Value2 = value2 };
+                if (column.SortMode == ColumnSortMode.Custom)
                 {
                     CustomColumnSort?.Invoke(this, args);
                 }
 
-                int result = args.Handled ? args.Result
-                    : value1 is IComparable comparable && value1.GetType() == value2?.GetType() ? comparable.CompareTo(value2)
-                    : string.Compare(value1?.ToString(), value2?.ToString(), StringComparison.CurrentCulture);
+                int result = args.Handled ? args.Result : Comparer.Default.Compare(value1, value2);
                 if (result != 0)
                 {
-                    return sort.SortOrder == ColumnSortOrder.Descending ? -result : result;
+                    return result;
                 }
             }
 
             return a.CompareTo(b);
         }
 
-        // Image size, item width (0 for the full width), item height, text beside the image, description shown.
+        // Image size, item width (0 for the full width), item height, text beside the image and description shown, for
+        // the styles in their order: ExtraLarge, Large, Medium, Small, List, Tiles, Content.
         private (int Image, int Width, int Height, bool Beside, bool Description) GetMetrics()
         {
+            int style = (int)OptionsView.Style;
             int font = GridControl.Font.Height;
-            switch (OptionsView.Style)
-            {
-                case WinExplorerViewStyle.ExtraLarge:
-                    return (96, 124, 96 + 2 * font + 20, false, false);
-                case WinExplorerViewStyle.Large:
-                    return (64, 100, 64 + 2 * font + 20, false, false);
-                case WinExplorerViewStyle.Small:
-                    return (16, 200, font + 8, true, false);
-                case WinExplorerViewStyle.List:
-                    return (16, 0, font + 8, true, false);
-                case WinExplorerViewStyle.Tiles:
-                    return (48, 230, 60, true, true);
-                case WinExplorerViewStyle.Content:
-                    return (48, 0, 2 * font + 24, true, true);
-                default:
-                    return (48, 88, 48 + 2 * font + 20, false, false);
-            }
+            int image = new[] { 96, 64, 48, 16, 16, 48, 48 }[style];
+            int height = style < 3 ? image + 2 * font + 20 : style < 5 ? font + 8 : style == 5 ? 60 : 2 * font + 24;
+            return (image, new[] { 124, 100, 88, 200, 0, 230, 0 }[style], height, style >= 3, style >= 5);
         }
 
         private WinExplorerItemViewInfo CreateItemInfo(int rowHandle, Rectangle bounds)
         {
-            var info = new WinExplorerItemViewInfo
-            {
-                RowHandle = rowHandle,
-                Row = GetRow(rowHandle),
-                Bounds = bounds,
-                IsSelected = m_selection.Contains(GetRow(rowHandle))
-            };
+            var info = new WinExplorerItemViewInfo { RowHandle = rowHandle, Row = GetRow(rowHandle), Bounds = bounds };
             var metrics = GetMetrics();
             int size = metrics.Image;
             if (metrics.Beside)
@@ -996,7 +683,7 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
             var info = e.ItemInfo;
             var palette = UserLookAndFeel.Default;
             var metrics = GetMetrics();
-            e.Cache.FillRectangle(info.IsSelected ? palette.HighlightColor : e.Appearance.BackColor, info.Bounds);
+            e.Cache.FillRectangle(m_selection.Contains(info.Row) ? palette.HighlightColor : e.Appearance.BackColor, info.Bounds);
             if (info.RowHandle == m_focusedRowHandle || OptionsView.Style == WinExplorerViewStyle.Tiles)
             {
                 e.Cache.DrawRectangle(palette.BorderColor, info.Bounds);
@@ -1006,21 +693,19 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
                 e.Cache.FillRectangle(palette.BorderColor, new Rectangle(info.Bounds.X, info.Bounds.Bottom - 1, info.Bounds.Width, 1));
             }
 
-            // The image column of the current style gives the image, drawn squeezed.
             var column = metrics.Image == 16 ? ColumnSet.SmallImageColumn : metrics.Image == 48 ? ColumnSet.MediumImageColumn
                 : metrics.Image == 64 ? ColumnSet.LargeImageColumn : ColumnSet.ExtraLargeImageColumn;
-            var value = column == null ? null : GetRowCellValue(info.RowHandle, column);
-            if (value is Image image)
+            if (GetRowCellValue(info.RowHandle, column) is Image image)
             {
-                e.Cache.Graphics.DrawImage(image, PictureEdit.FitImage(image.Size, info.ImageContentBounds, false));
+                e.Cache.Graphics.DrawImage(image, PictureEdit.Squeeze(image.Size, info.ImageContentBounds));
             }
 
-            var text = Convert.ToString(ColumnSet.TextColumn == null ? null : GetRowCellValue(info.RowHandle, ColumnSet.TextColumn));
             var flags = TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix | (metrics.Beside
                 ? TextFormatFlags.SingleLine | (metrics.Description ? TextFormatFlags.Bottom : TextFormatFlags.VerticalCenter)
                 : TextFormatFlags.HorizontalCenter | TextFormatFlags.WordBreak);
+            var text = Convert.ToString(GetRowCellValue(info.RowHandle, ColumnSet.TextColumn));
             TextRenderer.DrawText(e.Cache.Graphics, text, e.Appearance.Font, info.TextBounds, e.Appearance.ForeColor, flags);
-            if (metrics.Description && ColumnSet.DescriptionColumn != null)
+            if (metrics.Description)
             {
                 var description = Convert.ToString(GetRowCellValue(info.RowHandle, ColumnSet.DescriptionColumn));
                 TextRenderer.DrawText(e.Cache.Graphics, description, e.Appearance.Font, info.DescriptionBounds, SystemColors.GrayText,
@@ -1040,13 +725,6 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
                 TextRenderer.DrawText(g, info.Text, font, new Point(x, middle - size.Height / 2), e.Appearance.ForeColor, TextFormatFlags.NoPrefix);
                 e.Cache.FillRectangle(UserLookAndFeel.Default.BorderColor, new Rectangle(x + size.Width + 6, middle, info.Bounds.Right - x - size.Width - 10, 1));
             }
-        }
-
-        private class Group
-        {
-            public object Value;
-            public int FirstRow;
-            public int RowCount;
         }
     }
 }

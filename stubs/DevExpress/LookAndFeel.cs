@@ -2,6 +2,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace DevExpress.LookAndFeel
 {
@@ -11,35 +12,22 @@ namespace DevExpress.LookAndFeel
 
         public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
 
-        // Raised when the skin changes, so that controls repaint with the new colours.
         public event EventHandler StyleChanged;
 
         public string SkinName
         {
-            get
-            {
-                return m_skinName;
-            }
+            get => m_skinName;
             set
             {
-                if (value != m_skinName)
-                {
-                    m_skinName = value;
-                    StyleChanged?.Invoke(this, EventArgs.Empty);
-                }
+                m_skinName = value;
+                StyleChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
-        // Skins whose names mention "Dark" or "Black" use the dark colour set, all others the light one.
-        public bool IsDark
-        {
-            get
-            {
-                return m_skinName != null && (m_skinName.Contains("Dark") || m_skinName.Contains("Black"));
-            }
-        }
+        // Skins whose names mention "Dark" or "Black" use the dark colours, all others the light ones.
+        public bool IsDark => m_skinName.Contains("Dark") || m_skinName.Contains("Black");
 
-        // The palette every stand-in control paints with: window, panel, text, selection, border and accent colours.
+        // The colours every stand-in control paints with.
         public Color BackColor => IsDark ? Color.FromArgb(37, 37, 38) : Color.White;
 
         public Color ControlColor => IsDark ? Color.FromArgb(51, 51, 55) : Color.FromArgb(243, 243, 243);
@@ -52,9 +40,19 @@ namespace DevExpress.LookAndFeel
 
         public Color AccentColor => IsDark ? Color.FromArgb(30, 30, 30) : Color.FromArgb(43, 87, 154);
 
-        public void SetSkinStyle(string skinName)
+        public void SetSkinStyle(string skinName) => SkinName = skinName;
+
+        // Keeps the control on the skin's window (or panel) and text colours; its children inherit them.
+        internal void Follow(Control control, bool panel = false)
         {
-            SkinName = skinName;
+            EventHandler apply = (sender, e) =>
+            {
+                control.BackColor = panel ? ControlColor : BackColor;
+                control.ForeColor = ForeColor;
+            };
+            apply(this, EventArgs.Empty);
+            StyleChanged += apply;
+            control.Disposed += (sender, e) => StyleChanged -= apply;
         }
     }
 
@@ -73,11 +71,7 @@ namespace DevExpress.Skins
 {
     public class SkinPaddingEdges
     {
-        public int Left { get; set; }
-
         public int Top { get; set; }
-
-        public int Right { get; set; }
 
         public int Bottom { get; set; }
     }

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
+using DevExpress.Utils.Drawing;
 using DevExpress.XtraNavBar.ViewInfo;
 
 namespace DevExpress.XtraNavBar.ViewInfo
@@ -28,7 +29,6 @@ namespace DevExpress.XtraNavBar
 
     public enum NavBarGroupStyle
     {
-        Default,
         ControlContainer
     }
 
@@ -67,7 +67,7 @@ namespace DevExpress.XtraNavBar
 
         public NavBarGroupStyle GroupStyle { get; set; }
 
-        public bool NavigationPaneVisible { get; set; } = true;
+        public bool NavigationPaneVisible { get; set; }
 
         public ItemCollection<NavBarItemLink> ItemLinks { get; } = new ItemCollection<NavBarItemLink>();
     }
@@ -77,44 +77,37 @@ namespace DevExpress.XtraNavBar
         private readonly NavBarControl m_owner;
         private NavPaneState m_state;
 
-        public NavPaneOptions(NavBarControl owner)
+        internal NavPaneOptions(NavBarControl owner)
         {
             m_owner = owner;
         }
 
         public int ExpandedWidth { get; set; }
 
-        public bool ShowOverflowPanel { get; set; } = true;
+        public bool ShowOverflowPanel { get; set; }
 
-        public bool ShowSplitter { get; set; } = true;
+        public bool ShowSplitter { get; set; }
 
         public NavPaneState NavPaneState
         {
             get => m_state;
             set
             {
-                if (value != m_state)
-                {
-                    m_state = value;
-                    m_owner.OnNavPaneStateChanged();
-                }
+                m_state = value;
+                m_owner.OnNavPaneStateChanged();
             }
         }
     }
 
-    // The pane shows the active group's container under a header with the group caption and a collapse button.
+    // The pane shows the active group's container under a header with a button that collapses it to a strip.
     public class NavBarControl : Control, ISupportInitialize
     {
-        private const int CollapsedWidth = 30;
-        private NavBarGroup m_activeGroup;
-        private int m_lastExpandedWidth;
-
         public NavBarControl()
         {
-            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
+            DoubleBuffered = true;
+            ResizeRedraw = true;
             OptionsNavPane = new NavPaneOptions(this);
-            BackColor = UserLookAndFeel.Default.BackColor;
-            UserLookAndFeel.Default.StyleChanged += LookAndFeel_StyleChanged;
+            UserLookAndFeel.Default.Follow(this);
         }
 
         public event EventHandler NavPaneStateChanged;
@@ -127,46 +120,21 @@ namespace DevExpress.XtraNavBar
 
         public BaseViewInfoRegistrator View { get; set; }
 
-        public NavBarGroup ActiveGroup
-        {
-            get => m_activeGroup;
-            set
-            {
-                m_activeGroup = value;
-                PerformLayout();
-                Invalidate();
-            }
-        }
+        public NavBarGroup ActiveGroup { get; set; }
+
+        private bool Collapsed => OptionsNavPane.NavPaneState == NavPaneState.Collapsed;
 
         private int HeaderHeight => Font.Height + 14;
 
-        private Rectangle ButtonBounds => OptionsNavPane.NavPaneState == NavPaneState.Collapsed
-            ? new Rectangle(0, 0, Width, HeaderHeight)
-            : new Rectangle(Width - HeaderHeight, 0, HeaderHeight, HeaderHeight);
+        private Rectangle ButtonBounds => Collapsed ? new Rectangle(0, 0, Width, HeaderHeight) : new Rectangle(Width - HeaderHeight, 0, HeaderHeight, HeaderHeight);
 
-        public void BeginInit()
-        {
-            SuspendLayout();
-        }
+        public void BeginInit() => SuspendLayout();
 
-        public void EndInit()
-        {
-            ResumeLayout();
-        }
+        public void EndInit() => ResumeLayout();
 
         internal void OnNavPaneStateChanged()
         {
-            // Collapsing shrinks the pane to a strip; expanding restores ExpandedWidth or the width it had.
-            if (OptionsNavPane.NavPaneState == NavPaneState.Collapsed)
-            {
-                m_lastExpandedWidth = Width;
-                Width = CollapsedWidth;
-            }
-            else
-            {
-                Width = OptionsNavPane.ExpandedWidth > 0 ? OptionsNavPane.ExpandedWidth : m_lastExpandedWidth;
-            }
-
+            Width = Collapsed ? 30 : OptionsNavPane.ExpandedWidth;
             PerformLayout();
             Invalidate();
             NavPaneStateChanged?.Invoke(this, EventArgs.Empty);
@@ -175,17 +143,13 @@ namespace DevExpress.XtraNavBar
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
-            bool expanded = OptionsNavPane.NavPaneState == NavPaneState.Expanded;
             foreach (var group in Groups)
             {
-                var container = group.ControlContainer;
-                if (container == null)
+                if (group.ControlContainer != null)
                 {
-                    continue;
+                    group.ControlContainer.Visible = !Collapsed && group == ActiveGroup;
+                    group.ControlContainer.SetBounds(1, HeaderHeight, Width - 2, Height - HeaderHeight - 1);
                 }
-
-                container.Visible = expanded && group == m_activeGroup;
-                container.SetBounds(1, HeaderHeight, Math.Max(0, Width - 2), Math.Max(0, Height - HeaderHeight - 1));
             }
         }
 
@@ -194,58 +158,32 @@ namespace DevExpress.XtraNavBar
             base.OnMouseClick(e);
             if (e.Button == MouseButtons.Left && ButtonBounds.Contains(e.Location))
             {
-                OptionsNavPane.NavPaneState = OptionsNavPane.NavPaneState == NavPaneState.Expanded ? NavPaneState.Collapsed : NavPaneState.Expanded;
+                OptionsNavPane.NavPaneState = Collapsed ? NavPaneState.Expanded : NavPaneState.Collapsed;
             }
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             var palette = UserLookAndFeel.Default;
-            var header = new Rectangle(0, 0, Width, HeaderHeight);
-            using (var accent = new SolidBrush(palette.AccentColor))
-            using (var border = new Pen(palette.BorderColor))
+            var cache = new GraphicsCache(e.Graphics);
+            cache.FillRectangle(palette.AccentColor, new Rectangle(0, 0, Width, HeaderHeight));
+            cache.DrawRectangle(palette.BorderColor, ClientRectangle);
+            if (!Collapsed && ActiveGroup != null)
+            {
+                TextRenderer.DrawText(e.Graphics, ActiveGroup.Caption, Font, new Rectangle(8, 0, Width - HeaderHeight - 8, HeaderHeight), Color.White,
+                    TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
+            }
+
+            // A double chevron points left to collapse the pane and right to expand it.
+            var center = ButtonBounds.Location + new Size(ButtonBounds.Width / 2, ButtonBounds.Height / 2);
+            int d = Collapsed ? -3 : 3;
             using (var glyph = new Pen(Color.White, 2))
             {
-                e.Graphics.FillRectangle(accent, header);
-                e.Graphics.DrawRectangle(border, 0, 0, Width - 1, Height - 1);
-                bool collapsed = OptionsNavPane.NavPaneState == NavPaneState.Collapsed;
-                if (!collapsed && m_activeGroup != null)
-                {
-                    var text = new Rectangle(8, 0, Width - HeaderHeight - 8, HeaderHeight);
-                    TextRenderer.DrawText(e.Graphics, m_activeGroup.Caption, Font, text, Color.White,
-                        TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
-                }
-
-                // A chevron points left to collapse the pane and right to expand it.
-                var button = ButtonBounds;
-                int cx = button.X + button.Width / 2;
-                int cy = button.Y + button.Height / 2;
-                int d = collapsed ? -3 : 3;
                 for (int offset = -3; offset <= 3; offset += 6)
                 {
-                    e.Graphics.DrawLines(glyph, new[] { new Point(cx + offset + d, cy - 5), new Point(cx + offset - d, cy), new Point(cx + offset + d, cy + 5) });
+                    e.Graphics.DrawLines(glyph, new[] { center + new Size(offset + d, -5), center + new Size(offset - d, 0), center + new Size(offset + d, 5) });
                 }
             }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            UserLookAndFeel.Default.StyleChanged -= LookAndFeel_StyleChanged;
-            base.Dispose(disposing);
-        }
-
-        private void LookAndFeel_StyleChanged(object sender, EventArgs e)
-        {
-            BackColor = UserLookAndFeel.Default.BackColor;
-            foreach (var group in Groups)
-            {
-                if (group.ControlContainer != null)
-                {
-                    group.ControlContainer.BackColor = BackColor;
-                }
-            }
-
-            Invalidate();
         }
     }
 }

@@ -3,12 +3,12 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Skins;
 using DevExpress.Utils;
+using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.Ribbon.Gallery;
@@ -18,24 +18,19 @@ namespace DevExpress.XtraBars
 {
     public class RibbonGalleryBarItem : BarItem
     {
-        public RibbonGalleryBarItem()
-        {
-            Gallery = new InRibbonGallery();
-        }
-
         public event GalleryItemClickEventHandler GalleryItemClick;
 
-        public InRibbonGallery Gallery { get; }
+        public InRibbonGallery Gallery { get; } = new InRibbonGallery();
 
         internal void OnGalleryItemClick(GalleryItem item)
         {
             if (Gallery.ItemCheckMode == ItemCheckMode.SingleRadio)
             {
-                item.Checked = true;
-            }
-            else if (Gallery.ItemCheckMode != ItemCheckMode.None)
-            {
-                item.Checked = !item.Checked;
+                // The clicked item becomes the only checked one.
+                foreach (var other in Gallery.Groups.SelectMany(g => g.Items))
+                {
+                    other.Checked = other == item;
+                }
             }
 
             GalleryItemClick?.Invoke(this, new GalleryItemClickEventArgs(item));
@@ -48,8 +43,6 @@ namespace DevExpress.XtraBars.Ribbon.Gallery
     public enum ItemCheckMode
     {
         None,
-        Multiple,
-        SingleCheck,
         SingleRadio
     }
 
@@ -76,27 +69,17 @@ namespace DevExpress.XtraBars.Ribbon
 {
     public enum RibbonControlStyle
     {
-        Default,
-        Office2007,
-        Office2010,
-        Office2013
+        Office2010
     }
 
-    [Flags]
     public enum RibbonItemStyles
     {
-        Default = 0,
-        Large = 1,
-        SmallWithText = 2,
-        SmallWithoutText = 4,
-        All = 7
+        Default,
+        SmallWithText
     }
 
     public enum RibbonQuickAccessToolbarLocation
     {
-        Default,
-        Above,
-        Below,
         Hidden
     }
 
@@ -114,70 +97,23 @@ namespace DevExpress.XtraBars.Ribbon
 
     public class GalleryItem
     {
-        private string m_caption;
-        private Image m_image;
-        private bool m_checked;
+        public string Caption { get; set; }
 
-        public string Caption
-        {
-            get => m_caption;
-            set => Notifier.Set(this, ref m_caption, value);
-        }
+        public Image Image { get; set; }
 
-        public Image Image
-        {
-            get => m_image;
-            set => Notifier.Set(this, ref m_image, value);
-        }
-
-        public bool Checked
-        {
-            get => m_checked;
-            set
-            {
-                // In the single check modes, checking an item unchecks the others of its gallery.
-                var gallery = Group?.Gallery;
-                if (value && gallery != null && (gallery.ItemCheckMode == ItemCheckMode.SingleRadio || gallery.ItemCheckMode == ItemCheckMode.SingleCheck))
-                {
-                    foreach (var other in gallery.Groups.SelectMany(g => g.Items).Where(i => i != this))
-                    {
-                        other.Checked = false;
-                    }
-                }
-
-                Notifier.Set(this, ref m_checked, value);
-            }
-        }
+        public bool Checked { get; set; }
 
         public object Value { get; set; }
-
-        public object Tag { get; set; }
-
-        internal GalleryItemGroup Group { get; set; }
     }
 
     public class GalleryItemGroup
     {
-        public GalleryItemGroup()
-        {
-            Items = new NotifyingCollection<GalleryItem>(item => item.Group = this);
-        }
-
-        public NotifyingCollection<GalleryItem> Items { get; }
-
-        public string Caption { get; set; }
-
-        internal InRibbonGallery Gallery { get; set; }
+        public ItemCollection<GalleryItem> Items { get; } = new ItemCollection<GalleryItem>();
     }
 
     public class InRibbonGallery
     {
-        public InRibbonGallery()
-        {
-            Groups = new NotifyingCollection<GalleryItemGroup>(group => group.Gallery = this);
-        }
-
-        public NotifyingCollection<GalleryItemGroup> Groups { get; }
+        public ItemCollection<GalleryItemGroup> Groups { get; } = new ItemCollection<GalleryItemGroup>();
 
         public GalleryAppearances Appearance { get; } = new GalleryAppearances();
 
@@ -200,51 +136,22 @@ namespace DevExpress.XtraBars.Ribbon
 
     public class RibbonPage : Component
     {
-        private string m_text;
-        private bool m_visible = true;
-
-        public RibbonPage()
-        {
-            Groups = new NotifyingCollection<RibbonPageGroup>();
-        }
-
-        public NotifyingCollection<RibbonPageGroup> Groups { get; }
+        public ItemCollection<RibbonPageGroup> Groups { get; } = new ItemCollection<RibbonPageGroup>();
 
         public string Name { get; set; }
 
-        public string Text
-        {
-            get => m_text;
-            set => Notifier.Set(this, ref m_text, value);
-        }
-
-        public bool Visible
-        {
-            get => m_visible;
-            set => Notifier.Set(this, ref m_visible, value);
-        }
+        public string Text { get; set; }
     }
 
     public class RibbonPageGroup : Component
     {
-        private string m_text;
-        private bool m_visible = true;
-
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
 
         public string Name { get; set; }
 
-        public string Text
-        {
-            get => m_text;
-            set => Notifier.Set(this, ref m_text, value);
-        }
+        public string Text { get; set; }
 
-        public bool Visible
-        {
-            get => m_visible;
-            set => Notifier.Set(this, ref m_visible, value);
-        }
+        public bool Visible { get; set; } = true;
 
         public bool ShowCaptionButton { get; set; }
 
@@ -263,63 +170,50 @@ namespace DevExpress.XtraBars.Ribbon
 
         public PopupControlContainer BottomPaneControlContainer { get; set; }
 
-        // The bottom pane (e.g. an exit button) follows the item links, below a separator.
         internal override void AddItems(ToolStripItemCollection items)
         {
             base.AddItems(items);
-            if (BottomPaneControlContainer != null)
-            {
-                if (m_bottomPane == null)
-                {
-                    m_bottomPane = new ToolStripControlHost(BottomPaneControlContainer) { Margin = Padding.Empty };
-                }
-
-                m_bottomPane.BackColor = UserLookAndFeel.Default.ControlColor;
-                m_bottomPane.ForeColor = UserLookAndFeel.Default.ForeColor;
-                items.Add(new ToolStripSeparator());
-                items.Add(m_bottomPane);
-            }
+            m_bottomPane = m_bottomPane ?? new ToolStripControlHost(BottomPaneControlContainer) { Margin = Padding.Empty };
+            items.Add(new ToolStripSeparator());
+            items.Add(m_bottomPane);
         }
     }
 
+    // The selected page's buttons are laid out from the items at each paint, so a changed item only needs a
+    // repaint.
     public class RibbonControl : Control, ISupportInitialize, IDXMenuManager
     {
         private const int TabHeight = 24;
         private const int ContentTop = TabHeight + 3;
+        private const int LargeHeight = 66;
         private const int CaptionHeight = 17;
         private const int ApplicationButtonWidth = 56;
-        private const int RibbonHeight = ContentTop + RibbonButton.LargeHeight + CaptionHeight + 2;
-        private readonly List<GroupView> m_views = new List<GroupView>();
+        private const int ArrowWidth = 14;
         private RibbonPage m_selectedPage;
-        private bool m_initializing;
-        private bool m_rebuildPending;
+        private Point m_pressed;
 
         public RibbonControl()
         {
-            Height = RibbonHeight;
+            Height = ContentTop + LargeHeight + CaptionHeight + 2;
             DoubleBuffered = true;
-            TabStop = false;
             SetStyle(ControlStyles.Selectable, false);
-            Items = new NotifyingCollection<BarItem>(item => item.Ribbon = this);
         }
 
         public PopupMenu ApplicationButtonDropDownControl { get; set; }
 
-        public string ApplicationButtonText { get; set; } = "File";
-
         public BarButtonItem ExpandCollapseItem { get; } = new BarButtonItem();
 
-        public NotifyingCollection<BarItem> Items { get; }
+        public ItemCollection<BarItem> Items { get; } = new ItemCollection<BarItem>();
 
         public int MaxItemId { get; set; }
 
         public BarItemLinkCollection PageHeaderItemLinks { get; } = new BarItemLinkCollection();
 
-        public NotifyingCollection<RibbonPage> Pages { get; } = new NotifyingCollection<RibbonPage>();
+        public ItemCollection<RibbonPage> Pages { get; } = new ItemCollection<RibbonPage>();
 
         public BarItemLinkCollection QuickToolbarItemLinks { get; } = new BarItemLinkCollection();
 
-        public NotifyingCollection<RepositoryItem> RepositoryItems { get; } = new NotifyingCollection<RepositoryItem>();
+        public ItemCollection<RepositoryItem> RepositoryItems { get; } = new ItemCollection<RepositoryItem>();
 
         public RibbonControlStyle RibbonStyle { get; set; }
 
@@ -329,51 +223,24 @@ namespace DevExpress.XtraBars.Ribbon
 
         public ToolTipController ToolTipController { get; set; }
 
-        public RibbonPage SelectedPage
-        {
-            get => m_selectedPage != null && m_selectedPage.Visible && Pages.Contains(m_selectedPage) ? m_selectedPage : Pages.FirstOrDefault(p => p.Visible);
-            set
-            {
-                m_selectedPage = value;
-                RebuildPage();
-            }
-        }
+        private RibbonPage SelectedPage => m_selectedPage ?? Pages.FirstOrDefault();
 
-        public void BeginInit()
-        {
-            m_initializing = true;
-        }
+        public void BeginInit() => SuspendLayout();
 
         public void EndInit()
         {
-            m_initializing = false;
-            RebuildPage();
-        }
+            foreach (var item in Items)
+            {
+                item.Ribbon = this;
+            }
 
-        // The ribbon's height follows its own layout, whatever the resources ask for.
-        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
-        {
-            base.SetBoundsCore(x, y, width, RibbonHeight, specified);
-        }
-
-        protected override void OnHandleCreated(EventArgs e)
-        {
-            base.OnHandleCreated(e);
-            Notifier.Changed += Bars_Changed;
-            UserLookAndFeel.Default.StyleChanged += LookAndFeel_StyleChanged;
-            RebuildPage();
-        }
-
-        protected override void OnHandleDestroyed(EventArgs e)
-        {
-            Notifier.Changed -= Bars_Changed;
-            UserLookAndFeel.Default.StyleChanged -= LookAndFeel_StyleChanged;
-            base.OnHandleDestroyed(e);
+            ResumeLayout();
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
+            m_pressed = e.Location;
             if (e.Button != MouseButtons.Left || e.Y >= TabHeight)
             {
                 return;
@@ -382,346 +249,191 @@ namespace DevExpress.XtraBars.Ribbon
             if (e.X < ApplicationButtonWidth)
             {
                 ApplicationButtonDropDownControl?.ShowPopup(PointToScreen(new Point(0, TabHeight)));
+            }
+
+            m_selectedPage = Tabs().FirstOrDefault(t => t.Bounds.Contains(e.Location)).Page ?? m_selectedPage;
+            Invalidate();
+        }
+
+        // Clicks are taken from releases, so quick clicks are not lost to double clicks. The arrow part of a
+        // drop-down button opens its menu.
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            var button = LayoutPage(null).FirstOrDefault(b => b.Bounds.Contains(e.Location) && b.Bounds.Contains(m_pressed));
+            if (e.Button != MouseButtons.Left || button == null || !button.Item.Enabled)
+            {
                 return;
             }
 
-            var tab = Tabs().FirstOrDefault(t => t.Bounds.Contains(e.Location));
-            if (tab.Page != null)
+            var bounds = button.Bounds;
+            if (button.GalleryItem != null)
             {
-                SelectedPage = tab.Page;
+                ((RibbonGalleryBarItem)button.Item).OnGalleryItemClick(button.GalleryItem);
             }
+            else if (button.Arrow && (button.Large ? e.Y >= bounds.Bottom - ArrowWidth : e.X >= bounds.Right - ArrowWidth))
+            {
+                ((BarButtonItem)button.Item).DropDownControl.ShowPopup(PointToScreen(new Point(bounds.X, bounds.Bottom)));
+            }
+            else
+            {
+                button.Item.OnClick(button.Link);
+            }
+
+            Invalidate();
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             var laf = UserLookAndFeel.Default;
             var g = e.Graphics;
+            var cache = new GraphicsCache(g);
             const TextFormatFlags Centered = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
             g.Clear(laf.ControlColor);
-            using (var accent = new SolidBrush(laf.AccentColor))
-            using (var lighter = new SolidBrush(Color.FromArgb(50, Color.White)))
-            using (var back = new SolidBrush(laf.ControlColor))
-            using (var border = new Pen(laf.BorderColor))
+            cache.FillRectangle(laf.AccentColor, new Rectangle(0, 0, Width, TabHeight));
+            cache.FillRectangle(Color.FromArgb(50, Color.White), new Rectangle(0, 0, ApplicationButtonWidth, TabHeight));
+            TextRenderer.DrawText(g, "File", Font, new Rectangle(0, 0, ApplicationButtonWidth, TabHeight), Color.White, Centered);
+            foreach (var tab in Tabs())
             {
-                g.FillRectangle(accent, 0, 0, Width, TabHeight);
-                g.FillRectangle(lighter, 0, 0, ApplicationButtonWidth, TabHeight);
-                TextRenderer.DrawText(g, ApplicationButtonText, Font, new Rectangle(0, 0, ApplicationButtonWidth, TabHeight), Color.White, Centered);
-                var selected = SelectedPage;
-                foreach (var tab in Tabs())
+                if (tab.Page == SelectedPage)
                 {
-                    if (tab.Page == selected)
-                    {
-                        g.FillRectangle(back, tab.Bounds);
-                    }
-
-                    TextRenderer.DrawText(g, tab.Page.Text, Font, tab.Bounds, tab.Page == selected ? laf.ForeColor : Color.White, Centered);
+                    cache.FillRectangle(laf.ControlColor, tab.Bounds);
                 }
 
-                // Each group shows its caption under its buttons and a separator on its right.
-                var captionColor = laf.IsDark ? Color.Silver : Color.DimGray;
-                foreach (var view in m_views)
-                {
-                    g.DrawLine(border, view.Bounds.Right, view.Bounds.Top + 4, view.Bounds.Right, view.Bounds.Bottom - 4);
-                    var caption = new Rectangle(view.Bounds.X, Height - CaptionHeight - 1, view.Bounds.Width, CaptionHeight);
-                    TextRenderer.DrawText(g, view.Group.Text, Font, caption, captionColor, Centered);
-                }
-
-                g.DrawLine(border, 0, Height - 1, Width, Height - 1);
+                TextRenderer.DrawText(g, tab.Page.Text, Font, tab.Bounds, tab.Page == SelectedPage ? laf.ForeColor : Color.White, Centered);
             }
+
+            var groups = new List<(RibbonPageGroup Group, Rectangle Bounds)>();
+            foreach (var button in LayoutPage(groups))
+            {
+                var bounds = button.Bounds;
+                if (button.Checked)
+                {
+                    cache.FillRectangle(laf.HighlightColor, bounds);
+                }
+
+                var glyph = button.Glyph;
+                if (glyph != null)
+                {
+                    var glyphBounds = button.Large ? new Rectangle(bounds.X + (bounds.Width - 32) / 2, bounds.Y + 2, 32, 32) : new Rectangle(bounds.X + 3, bounds.Y + 3, 16, 16);
+                    g.DrawImage(glyph, glyphBounds);
+                }
+
+                var color = button.Item.Enabled ? laf.ForeColor : Color.Gray;
+                var text = button.Large ? new Rectangle(bounds.X, bounds.Y + 36, bounds.Width, 16) : new Rectangle(bounds.X + (glyph != null ? 22 : 4), bounds.Y, bounds.Width, bounds.Height);
+                TextRenderer.DrawText(g, button.Text, Font, text, color, button.Large ? TextFormatFlags.HorizontalCenter : TextFormatFlags.VerticalCenter);
+                if (button.Arrow)
+                {
+                    var c = button.Large ? new Point(bounds.X + bounds.Width / 2, bounds.Bottom - 7) : new Point(bounds.Right - ArrowWidth / 2, bounds.Y + bounds.Height / 2);
+                    using (var brush = new SolidBrush(color))
+                    {
+                        g.FillPolygon(brush, new[] { new Point(c.X - 4, c.Y - 2), new Point(c.X + 4, c.Y - 2), new Point(c.X, c.Y + 2) });
+                    }
+                }
+            }
+
+            foreach (var group in groups)
+            {
+                var bounds = group.Bounds;
+                cache.FillRectangle(laf.BorderColor, new Rectangle(bounds.Right, bounds.Top + 4, 1, bounds.Height - 7));
+                var caption = new Rectangle(bounds.X, Height - CaptionHeight - 1, bounds.Width, CaptionHeight);
+                TextRenderer.DrawText(g, group.Group.Text, Font, caption, laf.IsDark ? Color.Silver : Color.DimGray, Centered);
+            }
+
+            cache.FillRectangle(laf.BorderColor, new Rectangle(0, Height - 1, Width, 1));
         }
 
         private IEnumerable<(RibbonPage Page, Rectangle Bounds)> Tabs()
         {
             int x = ApplicationButtonWidth + 4;
-            foreach (var page in Pages.Where(p => p.Visible))
+            foreach (var page in Pages)
             {
-                int width = TextRenderer.MeasureText(page.Text ?? string.Empty, Font).Width + 20;
+                int width = TextRenderer.MeasureText(page.Text, Font).Width + 20;
                 yield return (page, new Rectangle(x, 3, width, TabHeight - 3));
                 x += width;
             }
         }
 
-        // Creates the buttons of the selected page: one per link of its visible groups, and one per gallery item.
-        private void RebuildPage()
+        // Small buttons stack up to three high in a column, a large button fills one, and a link that begins a group
+        // starts a new one.
+        private List<Button> LayoutPage(List<(RibbonPageGroup Group, Rectangle Bounds)> groups)
         {
-            m_rebuildPending = false;
-            if (m_initializing || IsDisposed)
-            {
-                return;
-            }
-
-            SuspendLayout();
-            foreach (var button in m_views.SelectMany(v => v.Buttons))
-            {
-                button.Dispose();
-            }
-
-            m_views.Clear();
+            var buttons = new List<Button>();
+            int x = 2;
             foreach (var group in SelectedPage?.Groups.Where(g => g.Visible) ?? Enumerable.Empty<RibbonPageGroup>())
             {
-                var view = new GroupView { Group = group };
-                foreach (var link in group.ItemLinks)
-                {
-                    if (link.Item is RibbonGalleryBarItem galleryItem)
-                    {
-                        var items = galleryItem.Gallery.Groups.SelectMany(g => g.Items);
-                        view.Buttons.AddRange(items.Select((item, i) => new RibbonButton(link, item, i == 0)));
-                    }
-                    else
-                    {
-                        view.Buttons.Add(new RibbonButton(link, null, link.BeginGroup));
-                    }
-                }
-
-                m_views.Add(view);
-            }
-
-            foreach (var button in m_views.SelectMany(v => v.Buttons))
-            {
-                Controls.Add(button);
-                button.Sync();
-            }
-
-            ResumeLayout(false);
-            LayoutPage();
-        }
-
-        // Places the shown buttons of each group in columns: small buttons stack up to three high, a
-        // large button fills a column, and a link that begins a group starts a new column.
-        private void LayoutPage()
-        {
-            int x = 2;
-            foreach (var view in m_views)
-            {
                 int columnX = x + 3;
-                int columnWidth = 0;
                 int y = ContentTop;
-                var column = new List<RibbonButton>();
+                var column = new List<Button>();
 
                 void EndColumn()
                 {
-                    column.ForEach(b => b.Width = columnWidth);
+                    int width = column.Select(b => b.Bounds.Width).DefaultIfEmpty().Max();
+                    column.ForEach(b => b.Bounds.Width = width);
                     column.Clear();
-                    columnX += columnWidth + 2;
-                    columnWidth = 0;
+                    columnX += width + 2;
                     y = ContentTop;
                 }
 
-                foreach (var button in view.Buttons.Where(b => b.Shown))
+                foreach (var link in group.ItemLinks.Where(l => l.Item.IsShown))
                 {
-                    if (column.Count > 0 && (button.BeginsColumn || y + button.Height > ContentTop + RibbonButton.LargeHeight))
+                    var galleryItems = (link.Item as RibbonGalleryBarItem)?.Gallery.Groups.SelectMany(g => g.Items).ToList();
+                    for (int i = 0; i < (galleryItems?.Count ?? 1); i++)
                     {
-                        EndColumn();
-                    }
+                        var button = new Button(link, galleryItems?[i]);
+                        int textWidth = TextRenderer.MeasureText(button.Text, Font).Width;
+                        var size = button.Large ? new Size(Math.Max(42, textWidth + 8), LargeHeight)
+                            : new Size((button.Glyph != null ? 22 : 4) + textWidth + (button.Arrow ? ArrowWidth : 4), 22);
+                        if (column.Count > 0 && ((galleryItems == null ? link.BeginGroup : i == 0) || y + size.Height > ContentTop + LargeHeight))
+                        {
+                            EndColumn();
+                        }
 
-                    button.Location = new Point(columnX, y);
-                    y += button.Height;
-                    columnWidth = Math.Max(columnWidth, button.PreferredWidth);
-                    column.Add(button);
+                        button.Bounds = new Rectangle(new Point(columnX, y), size);
+                        y += size.Height;
+                        column.Add(button);
+                        buttons.Add(button);
+                    }
                 }
 
                 EndColumn();
-                int captionWidth = TextRenderer.MeasureText(view.Group.Text ?? string.Empty, Font).Width + 12;
-                view.Bounds = new Rectangle(x, TabHeight, Math.Max(columnX + 1 - x, captionWidth), Height - TabHeight);
-                x = view.Bounds.Right + 1;
+                int captionWidth = TextRenderer.MeasureText(group.Text, Font).Width + 12;
+                var bounds = new Rectangle(x, TabHeight, Math.Max(columnX + 1 - x, captionWidth), Height - TabHeight);
+                groups?.Add((group, bounds));
+                x = bounds.Right + 1;
             }
 
-            Invalidate(true);
+            return buttons;
         }
 
-        private void Bars_Changed(object sender, EventArgs e)
+        // A bar item link, or one item of an in-ribbon gallery.
+        private sealed class Button
         {
-            if (sender is BarItem || sender is GalleryItem)
-            {
-                var buttons = m_views.SelectMany(v => v.Buttons).Where(b => b.Shows(sender)).ToList();
-                buttons.ForEach(b => b.Sync());
-                if (buttons.Count > 0)
-                {
-                    LayoutPage();
-                }
-            }
-            else if (!m_rebuildPending)
-            {
-                // Structure changes come in bursts, so the page is rebuilt once they are done.
-                m_rebuildPending = true;
-                BeginInvoke((Action)RebuildPage);
-            }
-        }
-
-        private void LookAndFeel_StyleChanged(object sender, EventArgs e)
-        {
-            Invalidate(true);
-        }
-
-        private sealed class GroupView
-        {
-            public RibbonPageGroup Group;
-            public List<RibbonButton> Buttons = new List<RibbonButton>();
+            public readonly BarItemLink Link;
+            public readonly GalleryItem GalleryItem;
+            public readonly bool Large;
+            public readonly bool Arrow;
             public Rectangle Bounds;
+
+            public Button(BarItemLink link, GalleryItem galleryItem)
+            {
+                Link = link;
+                GalleryItem = galleryItem;
+                Large = galleryItem == null && Item.LargeGlyph != null && Item.RibbonStyle != RibbonItemStyles.SmallWithText;
+                Arrow = Item is BarButtonItem button && button.DropDownControl != null && button.ButtonStyle == BarButtonStyle.DropDown;
+            }
+
+            public BarItem Item => Link.Item;
+
+            public string Text => GalleryItem != null ? GalleryItem.Caption : Item.Caption;
+
+            public Image Glyph => GalleryItem != null ? GalleryItem.Image : Large ? Item.LargeGlyph : Item.Glyph ?? Item.LargeGlyph;
+
+            public bool Checked => GalleryItem != null ? GalleryItem.Checked : (Item as BarBaseButtonItem)?.Down == true;
         }
     }
 
-    // A button of the ribbon showing a bar item link, or one item of an in-ribbon gallery.
-    internal sealed class RibbonButton : Control
-    {
-        public const int LargeHeight = 66;
-        private const int SmallHeight = 22;
-        private const int ArrowWidth = 14;
-        private static readonly ImageAttributes s_disabled = CreateDisabledAttributes();
-        private readonly BarItemLink m_link;
-        private readonly GalleryItem m_galleryItem;
-        private Image m_glyph;
-        private bool m_checked;
-        private bool m_large;
-        private bool m_arrow;
-        private bool m_hover;
-        private bool m_pressed;
-
-        public RibbonButton(BarItemLink link, GalleryItem galleryItem, bool beginsColumn)
-        {
-            m_link = link;
-            m_galleryItem = galleryItem;
-            BeginsColumn = beginsColumn;
-            DoubleBuffered = true;
-            TabStop = false;
-            SetStyle(ControlStyles.Selectable, false);
-        }
-
-        public bool BeginsColumn { get; }
-
-        public bool Shown { get; private set; }
-
-        public int PreferredWidth { get; private set; }
-
-        public bool Shows(object item)
-        {
-            return item == m_link.Item || item == m_galleryItem;
-        }
-
-        // Reads the item's current state; a large button needs a LargeGlyph and a style other than SmallWithText.
-        public void Sync()
-        {
-            var item = m_link.Item;
-            if (m_galleryItem != null)
-            {
-                Text = m_galleryItem.Caption;
-                m_glyph = m_galleryItem.Image;
-                m_checked = m_galleryItem.Checked;
-            }
-            else
-            {
-                Text = item.Caption;
-                m_large = item.LargeGlyph != null && item.RibbonStyle != RibbonItemStyles.SmallWithText;
-                m_glyph = m_large ? item.LargeGlyph : item.Glyph ?? item.LargeGlyph;
-                m_checked = (item as BarBaseButtonItem)?.Down == true;
-                var button = item as BarButtonItem;
-                m_arrow = button?.DropDownControl != null && button.ButtonStyle == BarButtonStyle.DropDown;
-            }
-
-            Enabled = item.Enabled;
-            m_hover &= Enabled;
-            Shown = item.IsShown;
-            Visible = Shown;
-            int textWidth = TextRenderer.MeasureText(Text ?? string.Empty, Font).Width;
-            PreferredWidth = m_large ? Math.Max(42, textWidth + 8) : (m_glyph != null ? 22 : 4) + textWidth + (m_arrow ? ArrowWidth : 4);
-            Size = new Size(PreferredWidth, m_large ? LargeHeight : SmallHeight);
-            Invalidate();
-        }
-
-        protected override void OnMouseEnter(EventArgs e)
-        {
-            m_hover = true;
-            Invalidate();
-            base.OnMouseEnter(e);
-        }
-
-        protected override void OnMouseLeave(EventArgs e)
-        {
-            m_hover = false;
-            Invalidate();
-            base.OnMouseLeave(e);
-        }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            base.OnMouseDown(e);
-            m_pressed = e.Button == MouseButtons.Left;
-        }
-
-        // A click on the arrow part of a drop-down button opens its menu; any other click is an item click.
-        // Clicks are taken from button releases, so quick clicks are not lost to double clicks.
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            base.OnMouseUp(e);
-            bool clicked = m_pressed && e.Button == MouseButtons.Left && ClientRectangle.Contains(e.Location);
-            m_pressed = false;
-            if (!clicked)
-            {
-                return;
-            }
-
-            if (m_galleryItem != null)
-            {
-                ((RibbonGalleryBarItem)m_link.Item).OnGalleryItemClick(m_galleryItem);
-            }
-            else if (m_arrow && (m_large ? e.Y >= Height - ArrowWidth : e.X >= Width - ArrowWidth))
-            {
-                ((BarButtonItem)m_link.Item).DropDownControl.ShowPopup(PointToScreen(new Point(0, Height)));
-            }
-            else
-            {
-                m_link.Item.OnClick(m_link);
-            }
-        }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            var laf = UserLookAndFeel.Default;
-            var g = e.Graphics;
-            g.Clear(laf.ControlColor);
-            if (m_checked || m_hover && Enabled)
-            {
-                using (var brush = new SolidBrush(m_checked ? laf.HighlightColor : Color.FromArgb(110, laf.HighlightColor)))
-                {
-                    g.FillRectangle(brush, ClientRectangle);
-                }
-            }
-
-            if (m_glyph != null)
-            {
-                var bounds = m_large ? new Rectangle((Width - 32) / 2, 2, 32, 32) : new Rectangle(3, 3, 16, 16);
-                g.DrawImage(m_glyph, bounds, 0, 0, m_glyph.Width, m_glyph.Height, GraphicsUnit.Pixel, Enabled ? null : s_disabled);
-            }
-
-            var color = Enabled ? laf.ForeColor : Color.Gray;
-            var text = m_large ? new Rectangle(0, 36, Width, 16) : new Rectangle(m_glyph != null ? 22 : 4, 0, Width, Height);
-            TextRenderer.DrawText(g, Text, Font, text, color, m_large ? TextFormatFlags.HorizontalCenter : TextFormatFlags.VerticalCenter);
-            if (m_arrow)
-            {
-                var c = m_large ? new Point(Width / 2, Height - 7) : new Point(Width - ArrowWidth / 2, Height / 2);
-                using (var brush = new SolidBrush(color))
-                {
-                    g.FillPolygon(brush, new[] { new Point(c.X - 4, c.Y - 2), new Point(c.X + 4, c.Y - 2), new Point(c.X, c.Y + 2) });
-                }
-            }
-        }
-
-        // Disabled glyphs are drawn grey and faded.
-        private static ImageAttributes CreateDisabledAttributes()
-        {
-            var attributes = new ImageAttributes();
-            attributes.SetColorMatrix(new ColorMatrix(new[]
-            {
-                new[] { 0.3f, 0.3f, 0.3f, 0, 0 },
-                new[] { 0.59f, 0.59f, 0.59f, 0, 0 },
-                new[] { 0.11f, 0.11f, 0.11f, 0, 0 },
-                new[] { 0, 0, 0, 0.45f, 0 },
-                new[] { 0, 0, 0, 0, 1f }
-            }));
-            return attributes;
-        }
-    }
-
+    // Shown items are drawn left to right; those aligned right follow at the right end.
     public class RibbonStatusBar : Control
     {
         public RibbonStatusBar()
@@ -734,106 +446,53 @@ namespace DevExpress.XtraBars.Ribbon
 
         public RibbonControl Ribbon { get; set; }
 
-        protected override void OnHandleCreated(EventArgs e)
-        {
-            base.OnHandleCreated(e);
-            Notifier.Changed += Bars_Changed;
-            UserLookAndFeel.Default.StyleChanged += Bars_Changed;
-        }
-
-        protected override void OnHandleDestroyed(EventArgs e)
-        {
-            Notifier.Changed -= Bars_Changed;
-            UserLookAndFeel.Default.StyleChanged -= Bars_Changed;
-            base.OnHandleDestroyed(e);
-        }
-
-        // Shown items are drawn left to right; those aligned right keep their order at the right end.
         protected override void OnPaint(PaintEventArgs e)
         {
             var g = e.Graphics;
             g.Clear(UserLookAndFeel.Default.AccentColor);
             var links = ItemLinks.Where(l => l.Item.IsShown).ToList();
-            int Measure(BarItem item) => TextRenderer.MeasureText(item.Caption ?? string.Empty, Font).Width + (item.Glyph != null ? 22 : 4) + 6;
-            bool IsRight(BarItemLink link) => link.Item.Alignment == BarItemLinkAlignment.Right;
-            int left = 4;
-            int right = Width - 4 - links.Where(IsRight).Sum(l => Measure(l.Item));
-            using (var separator = new Pen(Color.FromArgb(110, Color.White)))
+            int Measure(BarItem item) => TextRenderer.MeasureText(item.Caption, Font).Width + (item.Glyph != null ? 22 : 4) + 6;
+            int right = Width - 4 - links.Where(l => l.Item.Alignment == BarItemLinkAlignment.Right).Sum(l => Measure(l.Item));
+            int x = 4;
+            foreach (var link in links.OrderBy(l => l.Item.Alignment))
             {
-                foreach (var link in links)
+                var item = link.Item;
+                x = item.Alignment == BarItemLinkAlignment.Right ? Math.Max(x, right) : x;
+                if (link.BeginGroup && x > 4)
                 {
-                    var item = link.Item;
-                    int width = Measure(item);
-                    int x = IsRight(link) ? right : left;
-                    if (IsRight(link))
-                    {
-                        right += width;
-                    }
-                    else
-                    {
-                        left += width;
-                    }
-
-                    if (link.BeginGroup && x > 4)
-                    {
-                        g.DrawLine(separator, x, 4, x, Height - 5);
-                    }
-
-                    if (item.Glyph != null)
-                    {
-                        g.DrawImage(item.Glyph, x + 4, (Height - 16) / 2, 16, 16);
-                    }
-
-                    var text = new Rectangle(x + (item.Glyph != null ? 22 : 4), 0, width, Height);
-                    TextRenderer.DrawText(g, item.Caption, Font, text, Color.White, TextFormatFlags.VerticalCenter);
+                    new GraphicsCache(g).FillRectangle(Color.FromArgb(110, Color.White), new Rectangle(x, 4, 1, Height - 8));
                 }
-            }
-        }
 
-        private void Bars_Changed(object sender, EventArgs e)
-        {
-            Invalidate();
+                if (item.Glyph != null)
+                {
+                    g.DrawImage(item.Glyph, x + 4, (Height - 16) / 2, 16, 16);
+                }
+
+                var text = new Rectangle(x + (item.Glyph != null ? 22 : 4), 0, Measure(item), Height);
+                TextRenderer.DrawText(g, item.Caption, Font, text, Color.White, TextFormatFlags.VerticalCenter);
+                x += Measure(item);
+            }
         }
     }
 
     public class RibbonForm : Form
     {
+        public RibbonForm()
+        {
+            UserLookAndFeel.Default.Follow(this, true);
+        }
+
         public RibbonControl Ribbon { get; set; }
 
         public RibbonStatusBar StatusBar { get; set; }
 
-        // Item shortcuts work anywhere in the form, for items that are enabled and shown; a focused text box
-        // keeps its own editing keys (copy, cut, paste, select all, undo).
+        // A focused text box keeps its own editing keys (copy, cut, paste, select all, undo).
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             bool editingKey = (keyData & Keys.Modifiers) == Keys.Control && "ACVXZ".IndexOf((char)(keyData & Keys.KeyCode)) >= 0;
-            var item = editingKey && FromHandle(msg.HWnd) is TextBoxBase ? null : Ribbon?.Items.FirstOrDefault(i => i.ItemShortcut != null && i.ItemShortcut.Key == keyData && i.Enabled && i.IsShown);
-            if (item != null)
-            {
-                item.PerformClick();
-                return true;
-            }
-
-            return base.ProcessCmdKey(ref msg, keyData);
-        }
-
-        protected override void OnHandleCreated(EventArgs e)
-        {
-            base.OnHandleCreated(e);
-            UserLookAndFeel.Default.StyleChanged += LookAndFeel_StyleChanged;
-            LookAndFeel_StyleChanged(this, EventArgs.Empty);
-        }
-
-        protected override void OnHandleDestroyed(EventArgs e)
-        {
-            UserLookAndFeel.Default.StyleChanged -= LookAndFeel_StyleChanged;
-            base.OnHandleDestroyed(e);
-        }
-
-        private void LookAndFeel_StyleChanged(object sender, EventArgs e)
-        {
-            BackColor = UserLookAndFeel.Default.ControlColor;
-            ForeColor = UserLookAndFeel.Default.ForeColor;
+            var item = editingKey && FromHandle(msg.HWnd) is TextBoxBase ? null : Ribbon?.Items.FirstOrDefault(i => i.ItemShortcut?.Key == keyData && i.Enabled && i.IsShown);
+            item?.OnClick(null);
+            return item != null || base.ProcessCmdKey(ref msg, keyData);
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
+using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.Container;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
@@ -22,11 +23,9 @@ namespace DevExpress.XtraTreeList.Columns
 
         public string Caption { get; set; }
 
-        public bool Visible { get; set; } = true;
+        public bool Visible { get; set; }
 
         public int VisibleIndex { get; set; }
-
-        public int Width { get; set; }
     }
 }
 
@@ -38,21 +37,9 @@ namespace DevExpress.XtraTreeList.Nodes
 
     public class TreeListNode
     {
-        private bool m_expanded;
+        public TreeList TreeList { get; internal set; }
 
-        internal TreeListNode(TreeList treeList, TreeListNode parent, object record, int id)
-        {
-            TreeList = treeList;
-            ParentNode = parent;
-            Record = record;
-            Id = id;
-        }
-
-        public int Id { get; }
-
-        public TreeList TreeList { get; }
-
-        public TreeListNode ParentNode { get; }
+        public TreeListNode ParentNode { get; internal set; }
 
         public TreeListNodes Nodes { get; } = new TreeListNodes();
 
@@ -62,32 +49,12 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public bool Visible { get; set; } = true;
 
-        public bool Expanded
-        {
-            get => m_expanded;
-            set
-            {
-                m_expanded = value;
-                TreeList.LayoutNodes();
-            }
-        }
+        public bool Expanded { get; set; }
 
-        internal object Record { get; }
+        internal object Record { get; set; }
 
-        internal bool ExpandedValue
-        {
-            set => m_expanded = value;
-        }
-
-        public object GetValue(object column)
-        {
-            return TreeList.GetCellValue(this, TreeList.ResolveColumn(column));
-        }
-
-        public string GetDisplayText(object column)
-        {
-            return Convert.ToString(GetValue(column));
-        }
+        // The tree shows one column, so a node has one value.
+        public string GetDisplayText(object column) => Convert.ToString(TreeList.GetCellValue(this));
     }
 }
 
@@ -96,28 +63,17 @@ namespace DevExpress.XtraTreeList
     public enum FilterMode
     {
         Default,
-        Standard,
         Smart
     }
 
     public enum ShowFilterPanelMode
     {
-        Default,
-        ShowAlways,
         Never
-    }
-
-    public enum HitInfoType
-    {
-        Empty,
-        Button,
-        StateImage,
-        Cell
     }
 
     public class TreeListOptionsBehavior
     {
-        public bool Editable { get; set; } = true;
+        public bool Editable { get; set; }
 
         public bool EnableFiltering { get; set; }
     }
@@ -129,30 +85,25 @@ namespace DevExpress.XtraTreeList
 
     public class TreeListOptionsSelection
     {
-        public bool EnableAppearanceFocusedCell { get; set; } = true;
+        public bool EnableAppearanceFocusedCell { get; set; }
     }
 
     public class TreeListOptionsView
     {
-        public bool ShowColumns { get; set; } = true;
+        public bool ShowColumns { get; set; }
 
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
 
-        public bool ShowHorzLines { get; set; } = true;
+        public bool ShowHorzLines { get; set; }
 
-        public bool ShowIndicator { get; set; } = true;
+        public bool ShowIndicator { get; set; }
 
-        public bool ShowVertLines { get; set; } = true;
+        public bool ShowVertLines { get; set; }
     }
 
     public class VirtualTreeGetChildNodesInfo
     {
-        public VirtualTreeGetChildNodesInfo(object node)
-        {
-            Node = node;
-        }
-
-        public object Node { get; }
+        public object Node { get; internal set; }
 
         public IList Children { get; set; }
     }
@@ -161,15 +112,7 @@ namespace DevExpress.XtraTreeList
 
     public class VirtualTreeGetCellValueInfo
     {
-        public VirtualTreeGetCellValueInfo(object node, TreeListColumn column)
-        {
-            Node = node;
-            Column = column;
-        }
-
-        public object Node { get; }
-
-        public TreeListColumn Column { get; }
+        public object Node { get; internal set; }
 
         public object CellData { get; set; }
     }
@@ -178,22 +121,13 @@ namespace DevExpress.XtraTreeList
 
     public class NodeEventArgs : EventArgs
     {
-        public NodeEventArgs(TreeListNode node)
-        {
-            Node = node;
-        }
-
-        public TreeListNode Node { get; }
+        public TreeListNode Node { get; internal set; }
     }
 
     public delegate void NodeEventHandler(object sender, NodeEventArgs e);
 
     public class FilterNodeEventArgs : NodeEventArgs
     {
-        public FilterNodeEventArgs(TreeListNode node) : base(node)
-        {
-        }
-
         public bool Handled { get; set; }
     }
 
@@ -201,27 +135,14 @@ namespace DevExpress.XtraTreeList
 
     public class GetStateImageEventArgs : NodeEventArgs
     {
-        public GetStateImageEventArgs(TreeListNode node, int nodeImageIndex) : base(node)
-        {
-            NodeImageIndex = nodeImageIndex;
-        }
-
-        public int NodeImageIndex { get; set; }
+        public int NodeImageIndex { get; set; } = -1;
     }
 
     public delegate void GetStateImageEventHandler(object sender, GetStateImageEventArgs e);
 
     public class GetCustomNodeCellStyleEventArgs : NodeEventArgs
     {
-        public GetCustomNodeCellStyleEventArgs(TreeListNode node, TreeListColumn column, AppearanceObject appearance) : base(node)
-        {
-            Column = column;
-            Appearance = appearance;
-        }
-
-        public TreeListColumn Column { get; }
-
-        public AppearanceObject Appearance { get; }
+        public AppearanceObject Appearance { get; internal set; }
     }
 
     public delegate void GetCustomNodeCellStyleEventHandler(object sender, GetCustomNodeCellStyleEventArgs e);
@@ -229,11 +150,9 @@ namespace DevExpress.XtraTreeList
     public class TreeListHitInfo
     {
         public TreeListNode Node { get; internal set; }
-
-        public HitInfoType HitInfoType { get; internal set; }
     }
 
-    // Nodes are built eagerly from the virtual data source and painted as indented rows.
+    // Nodes are built eagerly from the virtual data source.
     public class TreeList : EditorContainer
     {
         private const int Indent = 16;
@@ -241,7 +160,6 @@ namespace DevExpress.XtraTreeList
         private readonly List<TreeListNode> m_rows = new List<TreeListNode>();
         private object m_dataSource;
         private TreeListNode m_focusedNode;
-        private int m_nextId;
 
         public event VirtualTreeGetChildNodesEventHandler VirtualTreeGetChildNodes;
 
@@ -284,10 +202,9 @@ namespace DevExpress.XtraTreeList
             get => m_focusedNode;
             set
             {
-                // Focusing a node expands its parents so that it can be seen.
                 for (var parent = value?.ParentNode; parent != null; parent = parent.ParentNode)
                 {
-                    parent.ExpandedValue = true;
+                    parent.Expanded = true;
                 }
 
                 LayoutNodes();
@@ -297,17 +214,10 @@ namespace DevExpress.XtraTreeList
 
         private int RowHeight => Math.Max(ImageSize + 2, Font.Height + 4);
 
-        public object GetDataRecordByNode(TreeListNode node)
-        {
-            return node?.Record;
-        }
+        public object GetDataRecordByNode(TreeListNode node) => node?.Record;
 
-        public TreeListNode FindNode(Predicate<TreeListNode> match)
-        {
-            return AllNodes(Nodes).FirstOrDefault(node => match(node));
-        }
+        public TreeListNode FindNode(Predicate<TreeListNode> match) => AllNodes(Nodes).FirstOrDefault(node => match(node));
 
-        // Builds all nodes again from the data source; expanded nodes and the focused node are kept by their records.
         public void RefreshDataSource()
         {
             if (IsLoading)
@@ -315,58 +225,46 @@ namespace DevExpress.XtraTreeList
                 return;
             }
 
-            var expanded = new HashSet<object>(AllNodes(Nodes).Where(node => node.Expanded).Select(node => node.Record));
-            var focused = m_focusedNode?.Record;
             Nodes.Clear();
-            m_nextId = 0;
             if (m_dataSource != null)
             {
-                AddChildren(Nodes, null, m_dataSource, expanded);
+                AddChildren(Nodes, null, m_dataSource);
             }
 
-            if (FilterNode != null)
-            {
-                FilterNodes();
-            }
-
-            var node = focused == null ? null : FindNode(n => Equals(n.Record, focused));
-            LayoutNodes();
-            SetFocusedNode(node ?? (Nodes.Count > 0 ? Nodes[0] : null));
+            FilterNodes();
         }
 
         public void ExpandAll()
         {
             foreach (var node in AllNodes(Nodes))
             {
-                node.ExpandedValue = node.HasChildren;
+                node.Expanded = node.HasChildren;
             }
 
             LayoutNodes();
         }
 
-        // Runs FilterNode for every node; in Smart mode the parents of a visible node stay visible.
         public void FilterNodes()
         {
             var nodes = AllNodes(Nodes).ToList();
             foreach (var node in nodes)
             {
                 node.Visible = true;
-                FilterNode?.Invoke(this, new FilterNodeEventArgs(node));
+                FilterNode?.Invoke(this, new FilterNodeEventArgs { Node = node });
             }
 
-            if (OptionsFilter.FilterMode == FilterMode.Smart || OptionsFilter.FilterMode == FilterMode.Default)
+            if (OptionsFilter.FilterMode == FilterMode.Smart)
             {
-                foreach (var node in nodes.Where(n => n.Visible))
+                // In reverse order the children come before their parents.
+                foreach (var node in Enumerable.Reverse(nodes))
                 {
-                    for (var parent = node.ParentNode; parent != null; parent = parent.ParentNode)
-                    {
-                        parent.Visible = true;
-                    }
+                    node.Visible |= node.Nodes.Any(n => n.Visible);
                 }
             }
 
+            // A hidden or removed focused node passes the focus to the first row.
             LayoutNodes();
-            if (m_focusedNode != null && !m_rows.Contains(m_focusedNode))
+            if (!m_rows.Contains(m_focusedNode))
             {
                 SetFocusedNode(m_rows.FirstOrDefault());
             }
@@ -374,214 +272,115 @@ namespace DevExpress.XtraTreeList
 
         public TreeListHitInfo CalcHitInfo(Point point)
         {
-            var info = new TreeListHitInfo { HitInfoType = HitInfoType.Empty };
             int index = (point.Y - AutoScrollPosition.Y) / RowHeight;
-            if (point.Y < 0 || index >= m_rows.Count)
-            {
-                return info;
-            }
-
-            var node = m_rows[index];
-            int x = point.X - AutoScrollPosition.X - node.Level * Indent;
-            info.Node = node;
-            info.HitInfoType = x < 0 ? HitInfoType.Empty
-                : x < Indent ? (node.Nodes.Any(n => n.Visible) ? HitInfoType.Button : HitInfoType.Empty)
-                : x < Indent + ImageSize + 2 && GetStateImageOf(node) != null ? HitInfoType.StateImage
-                : HitInfoType.Cell;
-            return info;
+            return new TreeListHitInfo { Node = point.Y >= 0 && index < m_rows.Count ? m_rows[index] : null };
         }
 
-        protected override void OnEndInit()
-        {
-            RefreshDataSource();
-        }
+        protected override void OnEndInit() => RefreshDataSource();
 
-        internal void LayoutNodes()
+        internal object GetCellValue(TreeListNode node)
         {
-            m_rows.Clear();
-            AddVisibleRows(Nodes);
-            AutoScrollMinSize = new Size(0, m_rows.Count * RowHeight);
-            Invalidate();
-        }
-
-        // A column is given as the column itself or its field name.
-        internal TreeListColumn ResolveColumn(object column)
-        {
-            return column as TreeListColumn ?? Columns.FirstOrDefault(c => c.FieldName == column as string);
-        }
-
-        internal object GetCellValue(TreeListNode node, TreeListColumn column)
-        {
-            var info = new VirtualTreeGetCellValueInfo(node.Record, column);
+            var info = new VirtualTreeGetCellValueInfo { Node = node.Record };
             VirtualTreeGetCellValue?.Invoke(this, info);
             return info.CellData;
         }
 
-        protected override bool IsInputKey(Keys keyData)
-        {
-            return keyData == Keys.Up || keyData == Keys.Down || base.IsInputKey(keyData);
-        }
-
-        protected override void OnKeyDown(KeyEventArgs e)
-        {
-            base.OnKeyDown(e);
-            int index = m_rows.IndexOf(m_focusedNode) + (e.KeyCode == Keys.Up ? -1 : e.KeyCode == Keys.Down ? 1 : 0);
-            if (index >= 0 && index < m_rows.Count)
-            {
-                SetFocusedNode(m_rows[index]);
-            }
-        }
-
+        // A click on the triangle of a node with visible children expands or collapses the node.
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            var hit = CalcHitInfo(e.Location);
-            if (hit.HitInfoType == HitInfoType.Button && e.Button == MouseButtons.Left)
+            var node = CalcHitInfo(e.Location).Node;
+            int x = e.X - AutoScrollPosition.X - (node?.Level ?? 0) * Indent;
+            if (node != null && x >= 0 && x < Indent && node.Nodes.Any(n => n.Visible) && e.Button == MouseButtons.Left)
             {
-                hit.Node.Expanded = !hit.Node.Expanded;
+                node.Expanded = !node.Expanded;
+                LayoutNodes();
             }
-            else if (hit.Node != null)
+            else if (node != null)
             {
-                SetFocusedNode(hit.Node);
+                SetFocusedNode(node);
             }
 
             base.OnMouseDown(e);
-        }
-
-        protected override void OnMouseDoubleClick(MouseEventArgs e)
-        {
-            var hit = CalcHitInfo(e.Location);
-            if (hit.HitInfoType == HitInfoType.Cell && hit.Node.HasChildren && e.Button == MouseButtons.Left)
-            {
-                hit.Node.Expanded = !hit.Node.Expanded;
-            }
-
-            base.OnMouseDoubleClick(e);
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
             var palette = UserLookAndFeel.Default;
-            var column = Columns.FirstOrDefault(c => c.Visible);
             int height = RowHeight;
-            int first = Math.Max(0, (e.ClipRectangle.Top - AutoScrollPosition.Y) / height);
-            using (var glyphBrush = new SolidBrush(palette.ForeColor))
+            for (int i = 0; i < m_rows.Count; i++)
             {
-                for (int i = first; i < m_rows.Count; i++)
+                var node = m_rows[i];
+                var row = new Rectangle(0, i * height + AutoScrollPosition.Y, ClientSize.Width, height);
+                var appearance = new AppearanceObject { Font = Font, ForeColor = palette.ForeColor };
+                NodeCellStyle?.Invoke(this, new GetCustomNodeCellStyleEventArgs { Node = node, Appearance = appearance });
+                if (node == m_focusedNode)
                 {
-                    var node = m_rows[i];
-                    var row = new Rectangle(0, i * height + AutoScrollPosition.Y, ClientSize.Width, height);
-                    if (row.Top > e.ClipRectangle.Bottom)
-                    {
-                        break;
-                    }
+                    new GraphicsCache(e.Graphics).FillRectangle(palette.HighlightColor, row);
+                }
 
-                    var appearance = new AppearanceObject { Font = Font, ForeColor = palette.ForeColor, BackColor = palette.BackColor };
-                    NodeCellStyle?.Invoke(this, new GetCustomNodeCellStyleEventArgs(node, column, appearance));
-                    if (node == m_focusedNode)
-                    {
-                        using (var brush = new SolidBrush(palette.HighlightColor))
-                        {
-                            e.Graphics.FillRectangle(brush, row);
-                        }
-                    }
-
-                    int x = node.Level * Indent + AutoScrollPosition.X;
-                    int middle = row.Y + height / 2;
+                int x = node.Level * Indent + AutoScrollPosition.X;
+                int middle = row.Y + height / 2;
+                using (var brush = new SolidBrush(palette.ForeColor))
+                {
                     if (node.Nodes.Any(n => n.Visible))
                     {
-                        // A small triangle points right for a collapsed node and down for an expanded one.
-                        var points = node.Expanded
+                        e.Graphics.FillPolygon(brush, node.Expanded
                             ? new[] { new Point(x + 4, middle - 2), new Point(x + 12, middle - 2), new Point(x + 8, middle + 3) }
-                            : new[] { new Point(x + 6, middle - 4), new Point(x + 11, middle), new Point(x + 6, middle + 4) };
-                        e.Graphics.FillPolygon(glyphBrush, points);
+                            : new[] { new Point(x + 6, middle - 4), new Point(x + 11, middle), new Point(x + 6, middle + 4) });
                     }
-
-                    x += Indent;
-                    var image = GetStateImageOf(node);
-                    if (image != null)
-                    {
-                        e.Graphics.DrawImage(image, new Rectangle(x, middle - ImageSize / 2, ImageSize, ImageSize));
-                        x += ImageSize + 2;
-                    }
-
-                    var text = column == null ? "" : node.GetDisplayText(column);
-                    TextRenderer.DrawText(e.Graphics, text, appearance.Font ?? Font, new Rectangle(x + 2, row.Y, ClientSize.Width - x - 2, height),
-                        appearance.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
                 }
-            }
-        }
 
-        private static IEnumerable<TreeListNode> AllNodes(TreeListNodes nodes)
-        {
-            foreach (var node in nodes)
-            {
-                yield return node;
-                foreach (var child in AllNodes(node.Nodes))
+                x += Indent;
+                var args = new GetStateImageEventArgs { Node = node };
+                GetStateImage?.Invoke(this, args);
+                var image = (StateImageList as ImageCollection)?[args.NodeImageIndex];
+                if (image != null)
                 {
-                    yield return child;
+                    e.Graphics.DrawImage(image, new Rectangle(x, middle - ImageSize / 2, ImageSize, ImageSize));
+                    x += ImageSize + 2;
                 }
+
+                TextRenderer.DrawText(e.Graphics, Convert.ToString(GetCellValue(node)), appearance.Font, new Rectangle(x + 2, row.Y, ClientSize.Width - x - 2, height),
+                    appearance.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
             }
         }
 
-        private void AddChildren(TreeListNodes nodes, TreeListNode parent, object record, HashSet<object> expanded)
+        private static IEnumerable<TreeListNode> AllNodes(TreeListNodes nodes) => nodes.SelectMany(node => new[] { node }.Concat(AllNodes(node.Nodes)));
+
+        private void AddChildren(TreeListNodes nodes, TreeListNode parent, object record)
         {
-            var info = new VirtualTreeGetChildNodesInfo(record);
+            var info = new VirtualTreeGetChildNodesInfo { Node = record };
             VirtualTreeGetChildNodes?.Invoke(this, info);
-            if (info.Children == null)
+            foreach (var child in info.Children ?? new object[0])
             {
-                return;
-            }
-
-            foreach (var child in info.Children)
-            {
-                var node = new TreeListNode(this, parent, child, m_nextId++);
+                var node = new TreeListNode { TreeList = this, ParentNode = parent, Record = child };
                 nodes.Add(node);
-                AddChildren(node.Nodes, node, child, expanded);
-                node.ExpandedValue = expanded.Contains(child);
+                AddChildren(node.Nodes, node, child);
             }
         }
 
-        private void AddVisibleRows(TreeListNodes nodes)
+        // Parents come before their children, so a visible node is a row when its parent is an expanded row.
+        private void LayoutNodes()
         {
-            foreach (var node in nodes.Where(n => n.Visible))
+            m_rows.Clear();
+            foreach (var node in AllNodes(Nodes).Where(n => n.Visible && (n.ParentNode == null || n.ParentNode.Expanded && m_rows.Contains(n.ParentNode))))
             {
                 m_rows.Add(node);
-                if (node.Expanded)
-                {
-                    AddVisibleRows(node.Nodes);
-                }
             }
-        }
 
-        private Image GetStateImageOf(TreeListNode node)
-        {
-            var args = new GetStateImageEventArgs(node, -1);
-            GetStateImage?.Invoke(this, args);
-            return StateImageList is ImageCollection images ? images[args.NodeImageIndex] : null;
+            AutoScrollMinSize = new Size(0, m_rows.Count * RowHeight);
+            Invalidate();
         }
 
         private void SetFocusedNode(TreeListNode node)
         {
-            int index = m_rows.IndexOf(node);
-            if (index >= 0)
+            if (node != m_focusedNode)
             {
-                // Scrolls the focused row into view.
-                int top = index * RowHeight;
-                if (top < -AutoScrollPosition.Y || top + RowHeight > -AutoScrollPosition.Y + ClientSize.Height)
-                {
-                    AutoScrollPosition = new Point(0, Math.Max(0, top - ClientSize.Height / 2));
-                }
+                m_focusedNode = node;
+                Invalidate();
+                AfterFocusNode?.Invoke(this, new NodeEventArgs { Node = node });
             }
-
-            if (node == m_focusedNode)
-            {
-                return;
-            }
-
-            m_focusedNode = node;
-            Invalidate();
-            AfterFocusNode?.Invoke(this, new NodeEventArgs(node));
         }
     }
 }

@@ -10,33 +10,21 @@ namespace DevExpress.Utils
 {
     public enum DefaultBoolean
     {
-        True,
-        False,
         Default
     }
 
     public enum HorzAlignment
     {
-        Default,
-        Near,
-        Center,
-        Far
+        Near
     }
 
     public enum Locations
     {
-        Default,
-        Left,
-        Top,
-        Right,
-        Bottom
+        Left
     }
 
     public enum FormatType
     {
-        None,
-        Numeric,
-        DateTime,
         Custom
     }
 
@@ -75,8 +63,6 @@ namespace DevExpress.Utils
     {
         public bool UseFont { get; set; }
 
-        public bool UseForeColor { get; set; }
-
         public bool UseBackColor { get; set; }
 
         public bool UseTextOptions { get; set; }
@@ -106,7 +92,7 @@ namespace DevExpress.Utils
 
     public class DXMouseEventArgs : MouseEventArgs
     {
-        public DXMouseEventArgs(MouseButtons buttons, int clicks, int x, int y, int delta) : base(buttons, clicks, x, y, delta)
+        public DXMouseEventArgs(MouseEventArgs e) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta)
         {
         }
     }
@@ -115,6 +101,7 @@ namespace DevExpress.Utils
     {
     }
 
+    // The designer's serialized image stream is not read.
     public class ImageCollection : Component, ISupportInitialize
     {
         public ImageCollection(IContainer container)
@@ -124,69 +111,39 @@ namespace DevExpress.Utils
 
         public Images Images { get; } = new Images();
 
-        // The designer's serialized image stream is not read: images come from InsertImage, SetKeyName adds blanks.
         public ImageCollectionStreamer ImageStream { get; set; }
-
-        public int Count => Images.Count;
 
         public bool IsLoading { get; private set; }
 
-        public Image this[int index] => Images[index];
+        public Image this[int index] => index >= 0 && index < Images.Count ? Images[index] : null;
 
         public void InsertImage(Image image, string name, Type resourceType, int index)
         {
-            Images.Insert(index, image, name);
+            Images.FillTo(index);
+            Images.Insert(index, image);
         }
 
-        public void BeginInit()
-        {
-            IsLoading = true;
-        }
+        public void BeginInit() => IsLoading = true;
 
-        public void EndInit()
-        {
-            IsLoading = false;
-        }
+        public void EndInit() => IsLoading = false;
     }
 
     public class Images : List<Image>
     {
-        private readonly List<string> m_keys = new List<string>();
+        public void SetKeyName(int index, string key) => FillTo(index + 1);
 
-        public new Image this[int index] => index >= 0 && index < Count ? base[index] : null;
-
-        public Image this[string key] => this[m_keys.IndexOf(key)];
-
-        public void Insert(int index, Image image, string key)
+        // Indexes without an image get blank 16x16 placeholders; the key names are not looked up.
+        internal void FillTo(int count)
         {
-            FillTo(index - 1);
-            Insert(index, image);
-            m_keys.Insert(index, key);
-        }
-
-        public void SetKeyName(int index, string key)
-        {
-            FillTo(index);
-            m_keys[index] = key;
-        }
-
-        private void FillTo(int index)
-        {
-            // An index without an image gets a blank 16x16 placeholder.
-            while (Count <= index)
+            while (Count < count)
             {
                 Add(new Bitmap(16, 16));
-                m_keys.Add("");
             }
         }
     }
 
     public class ToolTipControlInfo
     {
-        public ToolTipControlInfo(object obj, string text) : this(obj, text, null)
-        {
-        }
-
         public ToolTipControlInfo(object obj, string text, string title)
         {
             Object = obj;
@@ -194,11 +151,11 @@ namespace DevExpress.Utils
             Title = title;
         }
 
-        public object Object { get; set; }
+        public object Object { get; }
 
-        public string Text { get; set; }
+        public string Text { get; }
 
-        public string Title { get; set; }
+        public string Title { get; }
     }
 
     public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
@@ -223,8 +180,6 @@ namespace DevExpress.Utils
 
     public class ToolTipControllerShowEventArgs : EventArgs
     {
-        public Control SelectedControl { get; set; }
-
         public object SelectedObject { get; set; }
 
         public string ToolTip { get; set; }
@@ -239,7 +194,6 @@ namespace DevExpress.Utils
     public class ToolTipController : Component
     {
         private readonly Timer m_timer = new Timer { Interval = 500 };
-        private readonly HashSet<Control> m_hooked = new HashSet<Control>();
         private readonly Control m_popup = new Control { BackColor = SystemColors.Info, Visible = false };
         private Control m_control;
         private ToolTipControlInfo m_info;
@@ -255,34 +209,18 @@ namespace DevExpress.Utils
             };
         }
 
-        // The controller of the form's DefaultToolTipController; controls without their own controller use it.
+        // The controller of the form's DefaultToolTipController.
         public static ToolTipController DefaultController { get; internal set; }
 
         public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
 
         public event ToolTipControllerShowEventHandler BeforeShow;
 
-        // The control and its children, also those added later, report the mouse to the controller.
         internal void Attach(Control control)
         {
-            if (m_hooked.Add(control))
-            {
-                control.MouseMove += Control_MouseMove;
-                control.MouseLeave += (sender, e) => HideHint();
-                control.MouseDown += (sender, e) => HideHint();
-                control.ControlAdded += (sender, e) => Attach(e.Control);
-                foreach (Control child in control.Controls)
-                {
-                    Attach(child);
-                }
-            }
-        }
-
-        public void HideHint()
-        {
-            m_timer.Stop();
-            m_info = null;
-            m_popup.Visible = false;
+            control.MouseMove += Control_MouseMove;
+            control.MouseLeave += (sender, e) => HideHint();
+            control.MouseDown += (sender, e) => HideHint();
         }
 
         protected override void Dispose(bool disposing)
@@ -296,43 +234,35 @@ namespace DevExpress.Utils
             base.Dispose(disposing);
         }
 
+        private void HideHint()
+        {
+            m_timer.Stop();
+            m_info = null;
+            m_popup.Visible = false;
+        }
+
         private void Control_MouseMove(object sender, MouseEventArgs e)
         {
             var args = new ToolTipControllerGetActiveObjectInfoEventArgs((Control)sender, null, e.Location);
             GetActiveObjectInfo?.Invoke(this, args);
-            if (args.Info == null)
-            {
-                HideHint();
-            }
-            else if (m_info == null || !Equals(args.Info.Object, m_info.Object))
+            if (args.Info == null || m_info == null || !Equals(args.Info.Object, m_info.Object))
             {
                 // Another object restarts the delay; the same object keeps its tooltip.
                 HideHint();
                 m_control = (Control)sender;
                 m_info = args.Info;
-                m_timer.Start();
+                m_timer.Enabled = m_info != null;
             }
         }
 
         private void Timer_Tick(object sender, EventArgs e)
         {
             m_timer.Stop();
-            m_shown = new ToolTipControllerShowEventArgs
-            {
-                SelectedControl = m_control,
-                SelectedObject = m_info.Object,
-                ToolTip = m_info.Text,
-                Title = m_info.Title
-            };
+            m_shown = new ToolTipControllerShowEventArgs { SelectedObject = m_info.Object, ToolTip = m_info.Text, Title = m_info.Title };
             BeforeShow?.Invoke(this, m_shown);
 
             // The tooltip is a child of the form, drawn above the other controls, so it never takes the focus.
             var form = m_control.FindForm();
-            if (form == null)
-            {
-                return;
-            }
-
             form.Controls.Add(m_popup);
             var size = LayoutHint(null);
             var location = form.PointToClient(Cursor.Position + new Size(12, 18));
@@ -341,41 +271,32 @@ namespace DevExpress.Utils
             m_popup.Bounds = new Rectangle(location, size);
             m_popup.Visible = true;
             m_popup.BringToFront();
-            m_popup.Invalidate();
         }
 
-        // Stacks the bold title, the image and the text; with a Graphics it also draws them.
+        // Stacks the bold title, the image and the text (each may be missing); with a Graphics it also draws them.
         private Size LayoutHint(Graphics g)
         {
-            int y = 6;
-            int width = 0;
-            var parts = new object[] { m_shown.Title, m_shown.Image, m_shown.ToolTip };
+            var size = new Size(0, 6);
             using (var bold = new Font(m_popup.Font, FontStyle.Bold))
             {
-                for (int i = 0; i < parts.Length; i++)
+                foreach (var (part, font) in new[] { ((object)m_shown.Title, bold), (m_shown.Image, null), (m_shown.ToolTip, m_popup.Font) })
                 {
-                    var size = Size.Empty;
-                    var font = i == 0 ? bold : m_popup.Font;
-                    if (parts[i] is Image image)
+                    var image = part as Image;
+                    var partSize = image?.Size ?? TextRenderer.MeasureText(part as string, font);
+                    if (g != null && image != null)
                     {
-                        size = image.Size;
-                        g?.DrawImage(image, 6, y, size.Width, size.Height);
+                        g.DrawImage(image, 6, size.Height, partSize.Width, partSize.Height);
                     }
-                    else if (parts[i] is string text && text.Length > 0)
+                    else if (g != null)
                     {
-                        size = TextRenderer.MeasureText(text, font);
-                        if (g != null)
-                        {
-                            TextRenderer.DrawText(g, text, font, new Point(6, y), SystemColors.InfoText);
-                        }
+                        TextRenderer.DrawText(g, part as string, font, new Point(6, size.Height), SystemColors.InfoText);
                     }
 
-                    y += size.Height > 0 ? size.Height + 4 : 0;
-                    width = Math.Max(width, size.Width);
+                    size = new Size(Math.Max(size.Width, partSize.Width), size.Height + (partSize.Height > 0 ? partSize.Height + 4 : 0));
                 }
             }
 
-            return new Size(width + 12, y + 2);
+            return size + new Size(12, 2);
         }
     }
 
@@ -391,21 +312,13 @@ namespace DevExpress.Utils
 
         public ToolTipController DefaultController { get; } = new ToolTipController();
 
-        public void SetAllowHtmlText(Control control, DefaultBoolean value)
-        {
-            // Tooltips are plain text, so the setting is only recorded.
-            m_allowHtmlText[control] = value;
-        }
+        // Tooltips are plain text, so the setting is only recorded.
+        public void SetAllowHtmlText(Control control, DefaultBoolean value) => m_allowHtmlText[control] = value;
 
         protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
-                if (ToolTipController.DefaultController == DefaultController)
-                {
-                    ToolTipController.DefaultController = null;
-                }
-
                 DefaultController.Dispose();
             }
 
@@ -418,10 +331,7 @@ namespace DevExpress.Utils.Drawing
 {
     public enum ImageLayoutMode
     {
-        Default,
-        Stretch,
-        Squeeze,
-        ZoomInside
+        Squeeze
     }
 
     public class GraphicsCache
@@ -463,29 +373,16 @@ namespace DevExpress.Data
     public enum UnboundColumnType
     {
         Bound,
-        Integer,
-        String,
         Object
     }
 
     public enum ColumnSortOrder
     {
-        None,
-        Ascending,
-        Descending
+        Ascending
     }
 
     public class SelectionChangedEventArgs : EventArgs
     {
-        public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow)
-        {
-            Action = action;
-            ControllerRow = controllerRow;
-        }
-
-        public CollectionChangeAction Action { get; }
-
-        public int ControllerRow { get; }
     }
 
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
