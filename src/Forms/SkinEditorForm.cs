@@ -996,7 +996,9 @@ namespace SonarThemeEditor.Forms
             {
                 return;
             }
-            using (var dialog = new SaveFileDialog { FileName = item.GetFileName(), Filter = "*" + Path.GetExtension(item.GetFileName()) + "|*" + Path.GetExtension(item.GetFileName()) })
+            string fileName = item.GetFileName();
+            string pattern = "*" + Path.GetExtension(fileName);
+            using (var dialog = new SaveFileDialog { FileName = fileName, Filter = pattern + "|" + pattern })
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
