@@ -828,7 +828,7 @@ namespace SonarThemeEditor.Forms
             }
             try
             {
-                Process.Start(new ProcessStartInfo(WriteEditFile(ThemeItem.Cast<ImageThemeItem>(item))) { UseShellExecute = true });
+                OpenInDefaultProgram(WriteEditFile(ThemeItem.Cast<ImageThemeItem>(item)));
             }
             catch (Exception ex)
             {
@@ -1240,7 +1240,7 @@ namespace SonarThemeEditor.Forms
             string fileName = Path.Combine(Application.StartupPath, "README.md");
             try
             {
-                Process.Start(new ProcessStartInfo(fileName) { UseShellExecute = true });
+                OpenInDefaultProgram(fileName);
             }
             catch (Exception ex)
             {
@@ -1255,6 +1255,19 @@ namespace SonarThemeEditor.Forms
         private string GetLocString(string name)
         {
             return m_LocalizedString.GetLocString(name);
+        }
+
+        private static void OpenInDefaultProgram(string fileName)
+        {
+            // Off Windows, Mono does not hand a document to the desktop's opener, so xdg-open is started with it.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", $"\"{fileName}\"");
+            }
+            else
+            {
+                Process.Start(new ProcessStartInfo(fileName) { UseShellExecute = true });
+            }
         }
 
         private DialogResult ShowMessage(string text, MessageBoxIcon icon, MessageBoxButtons buttons = MessageBoxButtons.OK)

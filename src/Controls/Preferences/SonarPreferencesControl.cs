@@ -86,9 +86,10 @@ namespace SonarThemeEditor.Controls.Preferences
             }
             while (!result);
 
-            // The textbox is bound to this setting with OnPropertyChanged, so it shows the new
+            // The textbox is bound to this setting; reading the binding again shows the new
             // path at once.
             Settings.Default.SonarFolderPath = selectedPath;
+            textBox1.DataBindings["Text"].ReadValue();
         }
 
         internal static bool VerifySonarInstallationFolder(string path)
