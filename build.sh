@@ -30,7 +30,8 @@ done
 if [ "${1:-}" = "test" ]; then
     cd tests/SonarThemeEditor.Tests/bin/Release/net48
     set +e
-    MONO_IOMAP=all xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe \
+    # The tests write the host's language to a machine registry of their own.
+    MONO_IOMAP=all MONO_REGISTRY_PATH="$(mktemp -d)" xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe \
         SonarThemeEditor.Tests.dll -noappdomain | tee /tmp/xunit-summary.txt
     rc=${PIPESTATUS[0]}
     set -e

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Resources;
 using Microsoft.Win32;
 using SonarThemeEditor.Properties;
@@ -10,7 +11,8 @@ namespace SonarThemeEditor
 
         /// <summary>
         /// Reads the install language, falling back to the Fault Reporter key and then to "EN",
-        /// then binds the resource manager. The return value is always 3.
+        /// makes it the culture of the resources, then binds the resource manager. The return
+        /// value is always 3.
         /// </summary>
         internal byte setLanguage()
         {
@@ -22,21 +24,26 @@ namespace SonarThemeEditor
             //  Retrieve the language value
             try
             {
-                // A missing key makes LocalizationKey null; the resulting exception moves on to
-                // the next fallback.
+                // A missing key makes LocalizationKey null, and a missing value or one that names
+                // no culture makes CultureInfo throw; either exception moves on to the next fallback.
                 loc = (string)LocalizationKey.GetValue("Language");
+                Resources.Culture = new CultureInfo(loc);
             }
             catch
             {
                 try
                 {
                     loc = (string)FaultReporterKey.GetValue("lang");
+                    Resources.Culture = new CultureInfo(loc);
                 }
                 catch
                 {
                     loc = "EN";
+                    Resources.Culture = new CultureInfo(loc);
                 }
             }
+            LocalizationKey?.Dispose();
+            FaultReporterKey?.Dispose();
             resourceManager = Resources.ResourceManager;
             SetLanguage = 3;
             return SetLanguage;
@@ -47,7 +54,7 @@ namespace SonarThemeEditor
         /// </summary>
         internal string GetLocString(string slocString)
         {
-            return resourceManager.GetString(slocString);
+            return resourceManager.GetString(slocString, Resources.Culture);
         }
     }
 }

@@ -552,8 +552,14 @@ namespace SonarThemeEditor
         internal async Task ImportAsync(string fileName, SkinEditorSonarResourceDll dll)
         {
             BeginUpdate();
-            await Task.Run(() => Import(fileName, dll));
-            EndUpdate();
+            try
+            {
+                await Task.Run(() => Import(fileName, dll));
+            }
+            finally
+            {
+                EndUpdate();
+            }
         }
 
         /// <summary>
@@ -693,7 +699,7 @@ namespace SonarThemeEditor
             {
                 fileName = Resources.UntitledText;
             }
-            fileName = Path.ChangeExtension(fileName, "sthx");
+            fileName += ".sthx";
             fileName = Path.Combine(path, fileName);
             using (var fs = new FileStream(fileName, FileMode.Create))
             {

@@ -175,7 +175,7 @@ namespace SonarThemeEditor
 
                 }
 
-                return false;
+                return true;
             }
             finally
             {

@@ -38,6 +38,30 @@ namespace SonarThemeEditor.Tests
             Assert.Equal(new Size(18, 24), TestHost.Item<BmpImageThemeItem>(skin, 1401).Resource.Size);
             Assert.Equal("Console | Meters", TestHost.Item<ColorThemeItem>(skin, 5002).CategoryName);
             Assert.Equal(new Version(27, 13, 0, 100), skin.SonarResourceDllVersion);
+            Assert.True(new ThemeItemCollection().Load(TestHost.OpenStock(), null));
+        }
+
+        [Fact]
+        public void InstallLanguagePicksTheCultureOfTheStrings()
+        {
+            // build.sh points Mono's machine registry at a folder of its own.
+            using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Caldelia Music Software"))
+            {
+                try
+                {
+                    key.SetValue("Language", "de");
+                    new LocalizedString().setLanguage();
+                    Assert.Equal("de", Properties.Resources.Culture.Name);
+                    key.SetValue("Language", "no culture");
+                    new LocalizedString().setLanguage();
+                    Assert.Equal("en", Properties.Resources.Culture.Name);
+                }
+                finally
+                {
+                    key.DeleteValue("Language");
+                    Properties.Resources.Culture = null;
+                }
+            }
         }
 
         [Fact]
@@ -86,6 +110,9 @@ namespace SonarThemeEditor.Tests
             IntPtr update = ResourceHelper.BeginUpdateResource(fileName, true);
             Assert.NotEqual(IntPtr.Zero, update);
             ResourceHelper.WriteCustom(update, "THEME", "TYPE", "fth");
+            var strings = new StringTableWriter(update);
+            strings.Add(100, "Dark");
+            Assert.True(strings.Write());
             Assert.True(ResourceHelper.EndUpdateResource(update, true));
             Assert.Equal(before, File.ReadAllBytes(fileName));
         }

@@ -107,6 +107,12 @@ namespace SonarThemeEditor.Tests
             Skin same = TestHost.NewSkin();
             await same.ImportAsync(Path.Combine(TestHost.Folder, "TTSImage.dll"), TestHost.OpenStock());
             Assert.True(same.IsEmpty);
+
+            // A failed import still ends the update, so later changes mark the theme changed.
+            Skin failed = TestHost.NewSkin();
+            await Assert.ThrowsAnyAsync<Exception>(() => failed.ImportAsync(TestHost.TempFile("sth"), TestHost.OpenStock()));
+            TestHost.Item<ColorThemeItem>(failed, 4002).Resource = Color.Red;
+            Assert.True(failed.IsDirty);
         }
 
         [Fact]

@@ -203,12 +203,10 @@ namespace SonarThemeEditor.Win32.Resources
             IntPtr ptr = LoadResource(moduleHandle, resHandle);
             byte[] resData = new byte[resSize];
             Marshal.Copy(ptr, resData, 0, (int)resSize);
-            using (var stream = new MemoryStream(resData))
-            {
-                // The bytes are copied out of the module before decoding, so the stream does not
-                // point into memory owned by the module.
-                return Image.FromStream(stream);
-            }
+            // The bytes are copied out of the module before decoding, so the stream does not
+            // point into memory owned by the module. The stream stays open, since GDI+ reads it
+            // for as long as the image lives.
+            return Image.FromStream(new MemoryStream(resData));
         }
 
         public static Image LoadResourceImageBytes(SkinEditorSonarResourceDll resourceDll, XElement element)
@@ -255,10 +253,8 @@ namespace SonarThemeEditor.Win32.Resources
 
                 bytes = new byte[resSize];
                 Marshal.Copy(ptr, bytes, 0, (int) resSize);
-                using (var stream = new MemoryStream(bytes))
-                {
-                    return Image.FromStream(stream);
-                }
+                // The stream stays open, since GDI+ reads it for as long as the image lives.
+                return Image.FromStream(new MemoryStream(bytes));
             }
         }
 

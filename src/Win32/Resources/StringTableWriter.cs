@@ -70,8 +70,8 @@ namespace SonarThemeEditor.Win32.Resources
                         tableID.Key, Marshal.GetLastWin32Error()));
             }
 
-            // Every table is either written or throws first, and the value returned here is always
-            // false.
+            // Every table is either written or throws first, so reaching here means success.
+            result = true;
             return result;
         }
     }
