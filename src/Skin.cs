@@ -191,7 +191,7 @@ namespace SonarThemeEditor
         {
             // True when no item differs from the stock resource; an unsaved theme can still be
             // empty.
-            get { return (Items2.Any(i => i.IsThemed) == false); }
+            get { return (Items.Any(i => i.IsThemed) == false); }
         }
 
         [XmlIgnore()]
@@ -202,7 +202,7 @@ namespace SonarThemeEditor
         #region Items
 
         [XmlIgnore()]
-        public ThemeItemCollection Items2 { get; private set; }
+        public ThemeItemCollection Items { get; private set; }
 
         #endregion // Items
 
@@ -216,7 +216,7 @@ namespace SonarThemeEditor
             this.m_Name = Resources.UntitledText;
             // Event handlers are attached only in Load, after the items are filled, so building
             // the collection does not mark the theme dirty.
-            this.Items2 = new ThemeItemCollection();
+            this.Items = new ThemeItemCollection();
         }
 
         private void Items_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -269,7 +269,7 @@ namespace SonarThemeEditor
             {
 
                 // A missing or nonexistent file gives a new theme holding only stock values.
-                skin.Items2.Load(dll, null);
+                skin.Items.Load(dll, null);
             }
             else
             {
@@ -323,13 +323,13 @@ namespace SonarThemeEditor
                     }
 
                     //  This function populates the skin item collection based on the information in the theme and template dlls.
-                    skin.Items2.Load(dll, themeDll);
+                    skin.Items.Load(dll, themeDll);
                 }
             }
             //  Creates a call back on changes to the collection and the skin items
-            skin.Items2.CollectionChanged += skin.Items_CollectionChanged;
+            skin.Items.CollectionChanged += skin.Items_CollectionChanged;
             // Subscribed only now, so the item loads above raise no change events on this skin.
-            skin.Items2.ItemChanged += skin.Items_SkinItemChanged;
+            skin.Items.ItemChanged += skin.Items_SkinItemChanged;
             //  Returns the new skin
             return skin;
         }
@@ -467,7 +467,7 @@ namespace SonarThemeEditor
 
                 //  Add the modified resources here.
 
-                foreach (var themeItem in this.Items2.Where(i => i.IsThemed))
+                foreach (var themeItem in this.Items.Where(i => i.IsThemed))
                 {
                     // Themed items with Apply set to false are left out of the saved file.
                     if (themeItem.Apply == false)
@@ -607,12 +607,12 @@ namespace SonarThemeEditor
 
         public void BeginUpdate()
         {
-            this.Items2.BeginUpdate();
+            this.Items.BeginUpdate();
         }
 
         public void EndUpdate()
         {
-            this.Items2.EndUpdate();
+            this.Items.EndUpdate();
         }
 
         /// <summary>
@@ -637,7 +637,7 @@ namespace SonarThemeEditor
                 throw new UnknownResourceTypeException(resourceType, resourceID);
             }
 
-            var existingItem = Items2.SingleOrDefault(i => (i.ResourceType == resourceType) && (i.ResourceID == resourceID));
+            var existingItem = Items.SingleOrDefault(i => (i.ResourceType == resourceType) && (i.ResourceID == resourceID));
             if (existingItem == null)
             {
                 return true;
@@ -716,7 +716,7 @@ namespace SonarThemeEditor
             path = Path.Combine(path, "Resources");
             // Only themed items are exported; stock resources are not written.
             Directory.CreateDirectory(path);
-            foreach (var item in Items2.Where(i => i.IsThemed))
+            foreach (var item in Items.Where(i => i.IsThemed))
             {
                 item.Export(true, Path.Combine(path, item.GetFileName()));
             }

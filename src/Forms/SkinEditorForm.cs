@@ -252,7 +252,7 @@ namespace SonarThemeEditor.Forms
             m_Skin = skin;
             m_Skin.Changed += Skin_Changed;
             m_FocusedCategory = null;
-            itemsBindingSource.DataSource = m_Skin.Items2;
+            itemsBindingSource.DataSource = m_Skin.Items;
             skinTreeList.DataSource = SkinTemplate.RootElement;
             skinTreeList.ExpandAll();
             versionBarStaticItem.Caption = string.Format(GetLocString("VersionText"), Application.ProductVersion, m_Skin.SonarResourceDllVersion);
@@ -505,7 +505,7 @@ namespace SonarThemeEditor.Forms
                     break;
                 case XElement category:
                     e.Children = category.Elements("SkinCategory").Cast<object>()
-                        .Concat(m_Skin.Items2.Where(i => i.Category.Element == category)).ToList();
+                        .Concat(m_Skin.Items.Where(i => i.Category.Element == category)).ToList();
                     break;
                 default:
                     e.Children = new object[0];
@@ -566,7 +566,7 @@ namespace SonarThemeEditor.Forms
                 case ThemeItem item:
                     return item.IsThemed;
                 case XElement category:
-                    return m_Skin.Items2.Any(i => i.IsThemed && IsInCategory(i, category));
+                    return m_Skin.Items.Any(i => i.IsThemed && IsInCategory(i, category));
                 default:
                     return !m_Skin.IsEmpty;
             }
@@ -652,7 +652,7 @@ namespace SonarThemeEditor.Forms
 
         private void itemsWinExplorerView_CustomRowFilter(object sender, RowFilterEventArgs e)
         {
-            e.Visible = IsItemShown(m_Skin.Items2[e.ListSourceRow]);
+            e.Visible = IsItemShown(m_Skin.Items[e.ListSourceRow]);
             e.Handled = true;
         }
 
@@ -674,7 +674,7 @@ namespace SonarThemeEditor.Forms
         {
             if (e.IsGetData && (e.Column == colImage))
             {
-                e.Value = GetImage(m_Skin.Items2[e.ListSourceRowIndex], true);
+                e.Value = GetImage(m_Skin.Items[e.ListSourceRowIndex], true);
             }
         }
 
@@ -775,7 +775,7 @@ namespace SonarThemeEditor.Forms
         /// </summary>
         internal void FocusItem(ThemeItem item)
         {
-            int rowHandle = itemsWinExplorerView.GetRowHandle(m_Skin.Items2.IndexOf(item));
+            int rowHandle = itemsWinExplorerView.GetRowHandle(m_Skin.Items.IndexOf(item));
             itemsWinExplorerView.ClearSelection();
             itemsWinExplorerView.FocusedRowHandle = rowHandle;
             itemsWinExplorerView.SelectRow(rowHandle);
@@ -923,7 +923,7 @@ namespace SonarThemeEditor.Forms
                 return;
             }
             m_Skin.BeginUpdate();
-            foreach (var item in m_Skin.Items2)
+            foreach (var item in m_Skin.Items)
             {
                 item.RemoveTheme();
             }

@@ -42,10 +42,10 @@ namespace SonarThemeEditor.Tests
 
         private void Select(params uint[] resourceIDs)
         {
-            m_Form.FocusItem(m_Form.Skin.Items2.Single(i => i.ResourceID == resourceIDs[0]));
+            m_Form.FocusItem(m_Form.Skin.Items.Single(i => i.ResourceID == resourceIDs[0]));
             foreach (uint id in resourceIDs.Skip(1))
             {
-                View.SelectRow(View.GetRowHandle(m_Form.Skin.Items2.IndexOf(m_Form.Skin.Items2.Single(i => i.ResourceID == id))));
+                View.SelectRow(View.GetRowHandle(m_Form.Skin.Items.IndexOf(m_Form.Skin.Items.Single(i => i.ResourceID == id))));
             }
         }
 
@@ -217,7 +217,7 @@ namespace SonarThemeEditor.Tests
                 Task reload = m_Form.ReloadSonarFolderAsync();
                 TestHost.Wait(() => reload.IsCompleted);
                 Assert.NotSame(before, m_Form.Skin);
-                Assert.Equal(10, m_Form.Skin.Items2.Count);
+                Assert.Equal(10, m_Form.Skin.Items.Count);
                 Assert.StartsWith(folder, TestHost.Field<SkinEditorSonarResourceDll>(m_Form, "m_SonarResourceDll").FileName);
 
                 Assert.True(m_Form.OpenSonar());

@@ -29,10 +29,10 @@ namespace SonarThemeEditor.Tests
         public void StockThemeHoldsEveryValidTemplateItemUnthemed()
         {
             Skin skin = TestHost.NewSkin();
-            Assert.Equal(10, skin.Items2.Count);
+            Assert.Equal(10, skin.Items.Count);
             Assert.True(skin.IsEmpty);
             Assert.False(skin.IsDirty);
-            Assert.DoesNotContain(skin.Items2, i => i.ResourceID == 0);
+            Assert.DoesNotContain(skin.Items, i => i.ResourceID == 0);
             Assert.Equal("2E3440FF", TestHost.Item<ColorThemeItem>(skin, 4001).Resource.ToRGBAString());
             Assert.Equal("4A90D9FF", TestHost.Item<ColorThemeItem>(skin, 5001).Resource.ToRGBAString());
             Assert.Equal(new Size(18, 24), TestHost.Item<BmpImageThemeItem>(skin, 1401).Resource.Size);

@@ -61,7 +61,7 @@ namespace SonarThemeEditor.Tests
 
         internal static T Item<T>(Skin skin, uint resourceID) where T : ThemeItem
         {
-            return ThemeItem.Cast<T>(skin.Items2.Single(i => i.ResourceID == resourceID));
+            return ThemeItem.Cast<T>(skin.Items.Single(i => i.ResourceID == resourceID));
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace SonarThemeEditor.Tests
                 Assert.Equal("Tester", form.Skin.Author);
                 Assert.Equal("090807FF", TestHost.Item<ColorThemeItem>(form.Skin, 5001).Resource.ToRGBAString());
                 Assert.True(TestHost.Item<PngImageThemeItem>(form.Skin, 1102).IsThemed);
-                Assert.Equal(2, form.Skin.Items2.Count(i => i.IsThemed));
+                Assert.Equal(2, form.Skin.Items.Count(i => i.IsThemed));
                 Assert.False(form.Skin.IsDirty);
             }, fileName);
         }
@@ -101,7 +101,7 @@ namespace SonarThemeEditor.Tests
             await target.ImportAsync(SaveThemedSkin(), TestHost.OpenStock());
             Assert.Equal(Color.Red.ToArgb(), ((Bitmap)TestHost.Item<PngImageThemeItem>(target, 1101).Resource).GetPixel(2, 3).ToArgb());
             Assert.Equal("010203FF", TestHost.Item<ColorThemeItem>(target, 4002).Resource.ToRGBAString());
-            Assert.Equal(2, target.Items2.Count(i => i.IsThemed));
+            Assert.Equal(2, target.Items.Count(i => i.IsThemed));
             Assert.True(target.IsDirty);
 
             Skin same = TestHost.NewSkin();
