@@ -427,10 +427,10 @@ namespace SonarThemeEditor
                     Modified = DateTime.Now;
                 }
                 // Dates are stored as 8-byte UTC FILETIME values, read back through LoadDateTime.
-                ResourceHelper.WriteCustom(hUpdateRes, "THEME", "CREATED", System.BitConverter.GetBytes(Created.Value.ToFileTimeUtc()));
+                ResourceHelper.WriteCustom(hUpdateRes, "THEME", "CREATED", BitConverter.GetBytes(Created.Value.ToFileTimeUtc()));
                 if (Modified.HasValue)
                 {
-                    ResourceHelper.WriteCustom(hUpdateRes, "THEME", "MODIFIED", System.BitConverter.GetBytes(Modified.Value.ToFileTimeUtc()));
+                    ResourceHelper.WriteCustom(hUpdateRes, "THEME", "MODIFIED", BitConverter.GetBytes(Modified.Value.ToFileTimeUtc()));
                 }
 
                 //  Create the string table segment for the description, name, and file name
@@ -588,10 +588,9 @@ namespace SonarThemeEditor
             var callBackHandle = GCHandle.Alloc(originalDll, GCHandleType.Normal);
             try
             {
-                var callbackPointer = System.Runtime.InteropServices.GCHandle.ToIntPtr(callBackHandle);
-                // Type 2 is RT_BITMAP, passed as a number. "PNG" and "COLOR" are custom type
-                // names.
-                EnumResourceNames(importDll.Handle, 2, EnumResourceNamesCallback, callbackPointer);
+                var callbackPointer = GCHandle.ToIntPtr(callBackHandle);
+                // RT_BITMAP is passed as a number. "PNG" and "COLOR" are custom type names.
+                EnumResourceNames(importDll.Handle, RT_BITMAP, EnumResourceNamesCallback, callbackPointer);
                 EnumResourceNames(importDll.Handle, "PNG", EnumResourceNamesCallback, callbackPointer);
                 EnumResourceNames(importDll.Handle, "COLOR", EnumResourceNamesCallback, callbackPointer);
             }
@@ -628,7 +627,6 @@ namespace SonarThemeEditor
             // Runs for each resource of the imported DLL. Only resources that match an existing
             // item by type and ID are taken over; everything else is skipped.
             var rcType = ResourceHelper.GET_RESOURCE_NAME(lpszType);
-            var rcName = ResourceHelper.GET_RESOURCE_NAME(lpszName);
             var resourceID = (ushort)ResourceHelper.GET_RESOURCE_ID(lpszName);
             var resourceType = ResourceType.None;
             if ((Enum.TryParse(rcType, out resourceType) == false) || (resourceType == ResourceType.None))
@@ -642,7 +640,6 @@ namespace SonarThemeEditor
             {
                 return true;
             }
-            _ = (SkinEditorSonarResourceDll)GCHandle.FromIntPtr(lParam).Target;
             if (resourceType == ResourceType.COLOR)
             {
                 var colorThemeItem = ThemeItem.Cast<ColorThemeItem>(existingItem);
@@ -655,22 +652,22 @@ namespace SonarThemeEditor
             else
             {
                 var imageThemeItem = ThemeItem.Cast<ImageThemeItem>(existingItem);
-                var image1 = imageThemeItem.Resource;
-                var image2 = ResourceHelper.LoadImage(hModule, resourceType, resourceID);
-                if (image2 == null)
+                var currentImage = imageThemeItem.Resource;
+                var importedImage = ResourceHelper.LoadImage(hModule, resourceType, resourceID);
+                if (importedImage == null)
                 {
                     return true;
                 }
                 // Images whose size differs from the stock image are skipped rather than imported.
-                if ((image2.Width != image1.Width) || (image2.Height != image1.Height))
+                if ((importedImage.Width != currentImage.Width) || (importedImage.Height != currentImage.Height))
                 {
                     return true;
                 }
                 // Assigns only when the pixels differ, so identical images do not mark the theme
                 // changed.
-                if (ImageHelper.CompareBitmaps((Bitmap)image2, (Bitmap)image1) == false)
+                if (ImageHelper.CompareBitmaps((Bitmap)importedImage, (Bitmap)currentImage) == false)
                 {
-                    imageThemeItem.Resource = image2;
+                    imageThemeItem.Resource = importedImage;
                 }
             }
             return true;
@@ -709,7 +706,7 @@ namespace SonarThemeEditor
             if (this.Image != null)
             {
                 //  Save skin preview (PNG) image
-                this.Image.Save(Path.Combine(path, "ThemePreview.png"), System.Drawing.Imaging.ImageFormat.Png);
+                this.Image.Save(Path.Combine(path, "ThemePreview.png"), ImageFormat.Png);
             }
 
             //  Save resources.
