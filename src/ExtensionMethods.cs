@@ -51,16 +51,16 @@ namespace SonarThemeEditor
             //  Ex. FF7F00FF
             if ((text.Length == 8) && (IsHexString(text)))
             {
-                var tmp = new byte[4];
+                var bytes = new byte[4];
                 for (int i = 0; i < 4; i++)
                 {
-                    if (!byte.TryParse(text.Substring(i * 2, 2), NumberStyles.HexNumber, null, out tmp[i]))
+                    if (!byte.TryParse(text.Substring(i * 2, 2), NumberStyles.HexNumber, null, out bytes[i]))
                     {
                         return Color.Empty;
                     }
                 }
                 // Color.FromArgb takes alpha first, so the fourth parsed byte moves to the front.
-                return Color.FromArgb(tmp[3], tmp[0], tmp[1], tmp[2]);
+                return Color.FromArgb(bytes[3], bytes[0], bytes[1], bytes[2]);
             }
             return Color.Empty;
         }
@@ -96,13 +96,13 @@ namespace SonarThemeEditor
         /// <summary>
         /// Falls back to the enum member's name when it has no DescriptionAttribute.
         /// </summary>
-        internal static string GetDescription(this Enum _enum)
+        internal static string GetDescription(this Enum value)
         {
-            var attrs = (DescriptionAttribute[])_enum.GetType().GetField(_enum.ToString()).
+            var attrs = (DescriptionAttribute[])value.GetType().GetField(value.ToString()).
                 GetCustomAttributes(typeof(DescriptionAttribute), false);
             if (attrs.Length == 0)
             {
-                return _enum.ToString();
+                return value.ToString();
             }
             else
             {

@@ -16,7 +16,6 @@ namespace SonarThemeEditor
         /// </summary>
         internal byte setLanguage()
         {
-            byte SetLanguage = 3;
             string loc;
             //  Determine whether the application is installed with a specific language setting or has been launched from Fault Reporter.
             RegistryKey LocalizationKey = Registry.LocalMachine.OpenSubKey(@"Software\Caldelia Music Software");
@@ -45,16 +44,15 @@ namespace SonarThemeEditor
             LocalizationKey?.Dispose();
             FaultReporterKey?.Dispose();
             resourceManager = Resources.ResourceManager;
-            SetLanguage = 3;
-            return SetLanguage;
+            return 3;
         }
 
         /// <summary>
         /// setLanguage must have run first, since it is what assigns resourceManager.
         /// </summary>
-        internal string GetLocString(string slocString)
+        internal string GetLocString(string name)
         {
-            return resourceManager.GetString(slocString, Resources.Culture);
+            return resourceManager.GetString(name, Resources.Culture);
         }
     }
 }

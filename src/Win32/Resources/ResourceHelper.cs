@@ -260,11 +260,9 @@ namespace SonarThemeEditor.Win32.Resources
 
         public static byte[] LoadResourceImageBytes(SkinEditorSonarResourceDll resourceDll, int resourceId)
         {
-            var resHandle = IntPtr.Zero;
-
             // Type 2 is the numeric bitmap type, so the bytes come back without a file header and
             // cannot be read by Image.FromStream.
-            resHandle = FindResource(resourceDll.Handle, resourceId, 2);
+            var resHandle = FindResource(resourceDll.Handle, resourceId, 2);
             var resSize = SizeofResource(resourceDll.Handle, resHandle);
             var loaded = LoadResource(resourceDll.Handle, resHandle);
 
@@ -280,9 +278,7 @@ namespace SonarThemeEditor.Win32.Resources
 
         public static IntPtr LoadResource(SkinEditorSonarResourceDll resourceDll, int resourceId)
         {
-            var resHandle = IntPtr.Zero;
-
-            resHandle = FindResource(resourceDll.Handle, resourceId, 2);
+            var resHandle = FindResource(resourceDll.Handle, resourceId, 2);
             // The pointer returned stays valid only while the module is loaded, and the caller has
             // no size to go with it.
             return LoadResource(resourceDll.Handle, resHandle);
@@ -293,7 +289,7 @@ namespace SonarThemeEditor.Win32.Resources
             // resourceType is parsed, which throws on an unknown name, but it is never used after
             // that; the colour is always looked up as type COLOR.
             ResourceType resourceType = (ResourceType) Enum.Parse(typeof (ResourceType), element.Attribute("ResourceType").Value);
-            ushort resourceId = (ushort) ushort.Parse(element.Attribute("ResourceID").Value);
+            ushort resourceId = ushort.Parse(element.Attribute("ResourceID").Value);
 
             return LoadColor(resourceDll.Handle, resourceId);
         }
@@ -394,7 +390,7 @@ namespace SonarThemeEditor.Win32.Resources
         public static void WriteCustom(IntPtr hUpdate, string typeName, ushort resourceId, string str)
         {
             // No terminator is added; the length written is the exact byte count.
-            var data = System.Text.Encoding.ASCII.GetBytes(str);
+            var data = Encoding.ASCII.GetBytes(str);
 
             if (!UpdateResource(
                 hUpdate,
@@ -410,7 +406,7 @@ namespace SonarThemeEditor.Win32.Resources
 
         public static void WriteCustom(IntPtr hUpdate, string typeName, string resourceId, string str)
         {
-            var data = System.Text.Encoding.ASCII.GetBytes(str);
+            var data = Encoding.ASCII.GetBytes(str);
 
             if (!UpdateResource(
                 hUpdate,

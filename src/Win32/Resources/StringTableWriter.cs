@@ -36,9 +36,7 @@ namespace SonarThemeEditor.Win32.Resources
 
         public bool Write()
         {
-            var result = false;
-
-            foreach (var tableID in m_tables)
+            foreach (var table in m_tables)
             {
                 var tableData = new List<byte>();
 
@@ -47,8 +45,8 @@ namespace SonarThemeEditor.Win32.Resources
                 for (ushort i = 0; i < 16; i++)
                 {
                     string blockStr = null;
-                    if (tableID.Value.ContainsKey(i))
-                        blockStr = tableID.Value[i];
+                    if (table.Value.ContainsKey(i))
+                        blockStr = table.Value[i];
 
                     // Each slot is a 16-bit length in UTF-16 characters followed by the characters
                     // with no terminator; an empty or missing slot is just a zero length.
@@ -61,18 +59,17 @@ namespace SonarThemeEditor.Win32.Resources
                 // numeric resource name.
                 if (!ResourceHelper.UpdateResource(
                     m_hUpdate,
-                    (ushort) 6,
-                    tableID.Key,
+                    6,
+                    table.Key,
                     0,
                     tableData.ToArray(),
                     (uint) tableData.Count))
                     throw new Exception(string.Format("UpdateResource() call failed (resource type = RT_STRING, resource ID = {0}, error code = {1}).",
-                        tableID.Key, Marshal.GetLastWin32Error()));
+                        table.Key, Marshal.GetLastWin32Error()));
             }
 
             // Every table is either written or throws first, so reaching here means success.
-            result = true;
-            return result;
+            return true;
         }
     }
 }
